@@ -1,0 +1,76 @@
+using System;
+using System.Windows.Forms;
+
+namespace netbank
+{
+	/// <summary>
+	/// Common 的摘要说明。
+	/// </summary>
+	public class Common
+	{
+        public Common()
+        {
+        }
+
+        //判断是否为数字
+        public static bool Is_Number(string s)
+        {
+            if (s ==string.Empty) 
+            {
+                return false;
+            }
+            bool b = true;
+            foreach(char c in s.ToCharArray() )
+            {
+                if(!char.IsDigit(c))
+                {
+                    b = false;
+                    break;
+                }
+            }
+            return b;
+        }
+        //提取字符串首部的0
+        private static string GetZeroChar(string s)
+        {
+            if(s ==string.Empty) 
+                return string.Empty;
+            for (int i = 0;i < s.ToCharArray().Length ;i++) 
+            {
+                if(s[i]!='0') 
+                    return s.Substring(0,i);
+            }
+            return string.Empty;
+        }
+        //数字字符串与数字的加减运算
+        // s为需进行加减的数字字符串，num为数字，Operation为操作符（0-加，1- 减）
+        public static string Number_Char_Operation(string s,int num,int Operation)
+        {
+            if(s != string.Empty) 
+            {
+                if(!Is_Number(s))
+                {
+                    return string.Empty;
+                }
+                string str = string.Empty;
+                switch (Operation) 
+                {
+                        //使用加
+                    case 0:
+                        str = GetZeroChar(s) + Convert.ToString(int.Parse(s) + num);
+                        break;
+                        //使用减
+                    case 1:
+                        str = GetZeroChar(s) + Convert.ToString(int.Parse(s) - num);
+                        break;
+                    default:
+                        break;
+                }
+    
+                return str;
+            }
+            return string.Empty;
+        }
+
+	}
+}
