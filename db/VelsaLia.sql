@@ -1,6 +1,8 @@
 -- The database of netbank (VelsaLia.mdb): every table and saved query that the program's SQL names.
 -- Jet's type names: text(n) String, int Int32, currency Decimal, datetime DateTime; AutoNumber 编号.
-create table Login (YHXM text(50));
+-- MM is Encrypt.EncryptedPassword of the password; the user's password is empty until first changed.
+create table Login (YHXM text(50), MM text(40));
+insert into Login (YHXM, MM) values ('admin', 'da39a3ee5e6b4b0d3255bfef95601890afd80709');
 create table Drawee (编号 integer primary key autoincrement, 付款账号 text(50));
 
 create table Payments (编号 integer primary key autoincrement, 指令标题 text(255), 付款账号 text(50));

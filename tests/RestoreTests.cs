@@ -9,7 +9,7 @@ namespace netbank.Tests
 	public class RestoreTests : FormTest
 	{
 		/// <summary>A backup with a payment batch, a payer account and a user of its own.</summary>
-		protected static string MakeBackup()
+		internal static string MakeBackup()
 		{
 			string file = Path.Combine(Dir, "backup.mdb");
 			File.Copy(Path.Combine(Dir, "template.mdb"), file, true);
@@ -44,7 +44,7 @@ namespace netbank.Tests
 			Assert.Equal(new[] { "一月|622001" }, Column("select 指令标题||'|'||付款账号 from Payments"));
 			Assert.Equal(new[] { "955001|1234.5|1" }, Column("select 收款账号||'|'||金额||'|'||顺序号 from Payment"));
 			Assert.Equal(new[] { "622001" }, Column("select 付款账号 from Drawee"));
-			Assert.Empty(Column("select YHXM from Login"));
+			Assert.Equal(new[] { "admin" }, Column("select YHXM from Login"));
 		}
 	}
 }
