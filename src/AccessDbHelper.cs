@@ -36,6 +36,29 @@ namespace netbank
             return result;
         }
 
+        //带参数执行查询，返回第一行第一列
+        public static object ExecuteScalar(string strSql, params OleDbParameter[] parameters)
+        {
+            object result = null;
+            OleDbConnection conn = new OleDbConnection(strConn);
+            OleDbCommand cmd = new OleDbCommand(strSql, conn);
+            cmd.Parameters.AddRange(parameters);
+            try
+            {
+                conn.Open();
+                result = cmd.ExecuteScalar();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                conn.Close();
+            }
+            return result;
+        }
+
         public static int ExecuteNonQuery(string strSql)
         {
             int result = -1;

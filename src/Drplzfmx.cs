@@ -394,7 +394,7 @@ namespace netbank
 			accessCmd.Parameters.Add(new OleDbParameter("@sxh", OleDbType.VarChar,50));
 
 			System.Data.DataRow dr=dt.Rows[i];
-			accessCmd.Parameters["@zlbt"].Value=this.textBox1.Text;
+			accessCmd.Parameters["@zlbt"].Value=this.textBox1.Text.Trim();
 			accessCmd.Parameters["@xyzh"].Value=dr[0];
 			accessCmd.Parameters["@skzh"].Value=dr[1];
 			accessCmd.Parameters["@skdw"].Value=dr[2];

@@ -308,6 +308,32 @@ namespace netbank
             }
         }
 
+        //付款账号下拉列表，取自付款账号表
+        public static void BindComboBox(ComboBox comboBox)
+        {
+            OleDbDataReader dr = AccessDbHelper.ExecuteReader("select 付款账号 from Drawee order by 编号");
+            comboBox.Items.Clear();
+            while (dr.Read())
+            {
+                comboBox.Items.Add(dr.GetString(0));
+            }
+            dr.Close();
+        }
+
+        //输入了新的付款账号时，询问是否增加到付款账号表中
+        public static void Add_fkzh(string fkzh)
+        {
+            OleDbParameter p = new OleDbParameter("@fkzh", fkzh.Trim());
+            if (Convert.ToInt32(AccessDbHelper.ExecuteScalar("select count(*) from Drawee where 付款账号=?", p)) > 0)
+                return;
+            DialogResult r = MessageBox.Show("你输入了一个新的“付款账号”，是否增加到付款账号表中？", "提示",
+                MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (r == DialogResult.Yes)
+            {
+                AccessDbHelper.ExecuteNonQuery("insert into Drawee(付款账号) values(?)", new OleDbParameter("@fkzh", fkzh.Trim()));
+            }
+        }
+
         //双击DataGrid时处理事件
         private void dataGrid1_DoubleClick(object sender, System.EventArgs e)
         {

@@ -729,14 +729,12 @@ namespace netbank
 				MessageBox.Show("无记录可修改！","提示");
 				return;
 			}
-			// flag is set before the early return, so double-clicking a field while adding
-			// switches the next save to the update path.
-			flag=1;
-			// A repeat call while already editing changes nothing beyond flag.
+			// A repeat call while already editing (adding or modifying) changes nothing.
 			if(btOk.Enabled)//已经进入编辑状态
 			{
 				return;
 			}
+			flag=1;
 			EditModel(true);
 			txtZdbh.Focus();			
 			btCancel.Text="取消";		

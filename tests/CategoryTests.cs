@@ -1,5 +1,7 @@
+extern alias nb;
 using System.Windows.Forms;
 using Xunit;
+using nb::netbank;
 
 namespace netbank.Tests
 {
@@ -41,6 +43,6 @@ namespace netbank.Tests
 		public void Fyzhfl_maintains_fee_categories() { Maintain(new Fyzhfl(), "CompanyType2"); }
 
 		[Fact]
-		public void Skzhfl_maintains_collection_categories() { Maintain(new Plskgl.Skzhfl(), "CompanyType3"); }
+		public void Skzhfl_maintains_collection_categories() { Maintain(new nb::netbank.Plskgl.Skzhfl(), "CompanyType3"); }
 	}
 }

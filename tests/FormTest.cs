@@ -1,3 +1,4 @@
+extern alias nb;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -55,8 +56,12 @@ namespace netbank.Tests
 				seen.Add(f);
 				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 				if (text != null) Messages.Add((string)text.GetValue(f));
+				if (Environment.GetEnvironmentVariable("TRACE_DIALOGS") != null)
+					Console.WriteLine("dialog: " + f.Text + " " + (text == null ? "" : text.GetValue(f)));
 				Action<Form> answer = answers.Count > 0 ? answers.Dequeue() : Reply(DialogResult.OK);
-				answer(f);
+				// Run from the dialog's own message loop, not inside this tick, so that the timer
+				// can answer the dialogs that the answer opens in turn.
+				f.BeginInvoke(answer, f);
 				return;
 			}
 		}
@@ -68,6 +73,18 @@ namespace netbank.Tests
 		protected void Then(DialogResult result) { Then(Reply(result)); }
 
 		protected static Action<Form> Reply(DialogResult result) { return f => f.DialogResult = result; }
+
+		/// <summary>Answers a file dialog: types the path as the file name and clicks Save or Open.</summary>
+		protected static Action<Form> FileDialog(string path)
+		{
+			return f =>
+			{
+				foreach (Control c in f.Controls)
+					if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)) { c.Text = path; break; }
+				foreach (Control c in f.Controls)
+					if (c is Button && (c.Text == "Save" || c.Text == "Open")) { ((Button)c).PerformClick(); break; }
+			};
+		}
 
 		protected static T Find<T>(Control parent, string name) where T : Control
 		{

@@ -1,8 +1,10 @@
+extern alias nb;
 using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using Xunit;
+using nb::netbank;
 
 namespace netbank.Tests
 {
