@@ -50,6 +50,8 @@ namespace netbank.Tests
 
 		private void Answer(object sender, EventArgs e)
 		{
+			// A dialog that was closed may be shown again (a file dialog keeps its window).
+			seen.RemoveAll(f => !f.Visible);
 			foreach (Form f in OpenForms())
 			{
 				if (!f.Modal || !f.Visible || seen.Contains(f)) continue;
@@ -120,6 +122,17 @@ namespace netbank.Tests
 			style.TextBox.Text = text;
 			grid.CurrentCell = new DataGridCell(row == 0 ? 1 : 0, column);
 			Application.DoEvents();
+		}
+
+		/// <summary>Writes to the database directly, to set up what a test starts from.</summary>
+		protected static void Exec(string sql)
+		{
+			using (SqliteConnection conn = new SqliteConnection("Data Source=" + Db))
+			using (SqliteCommand cmd = new SqliteCommand(sql, conn))
+			{
+				conn.Open();
+				cmd.ExecuteNonQuery();
+			}
 		}
 
 		protected static DataTable Query(string sql, string file = null)
