@@ -358,7 +358,7 @@ namespace netbank
 				MessageBox.Show("备注应不超过50个字节","提示");
 				return false;
 			}
-			if(getStrLength(dr[9].ToString())>50)
+			if(getStrLength(dr[10].ToString())>50)
 			{
 				MessageBox.Show("电子信箱应不超过50个字节","提示");
 				return false;
@@ -389,7 +389,7 @@ namespace netbank
 			objCommand.Parameters.Add(new OleDbParameter("@dess",OleDbType.Char,50));
 			objCommand.Parameters.Add(new OleDbParameter("@dzxx",OleDbType.Char,50));
 			objCommand.Parameters.Add(new OleDbParameter("@sxh",OleDbType.Char,50));
-			objCommand.Parameters["@zlbt"].Value=this.textBox1.Text;
+			objCommand.Parameters["@zlbt"].Value=this.textBox1.Text.Trim();
 			DataRow drr=dt.Rows[i];
 			objCommand.Parameters["@xyzh"].Value=drr[0];
 			objCommand.Parameters["@skzh"].Value=drr[1];

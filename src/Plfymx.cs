@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using SandBar;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 
@@ -727,7 +726,8 @@ namespace netbank
 				DataGridTextBoxColumn cs=(DataGridTextBoxColumn)this.dataGrid1.TableStyles[0].GridColumnStyles[i];
 				cs.NullText="";//如果列下没有数据则返回为“”，而不是NULL
 			}
-			DataGridTextBoxColumn txtCol=(DataGridTextBoxColumn)this.dataGrid1.TableStyles[0].GridColumnStyles[7];
+			// Column 8 is 金额 (column 7 is 同城交易), shown in currency format.
+			DataGridTextBoxColumn txtCol=(DataGridTextBoxColumn)this.dataGrid1.TableStyles[0].GridColumnStyles[8];
 			txtCol.Format="c";
 		}
 		/// <summary>

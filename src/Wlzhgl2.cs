@@ -731,13 +731,11 @@ namespace netbank
 				MessageBox.Show("无记录可修改！","提示");
 				return;
 			}
-			// flag is set before the early return, so double-clicking a field while adding
-			// switches the pending save to an update of the current row.
-			flag=1;
-			// When the form is already in add or edit mode, only the flag changes; the buttons and
-			// status label stay as they are.
+			// When the form is already in add or edit mode, nothing changes; the pending save and
+			// the buttons and status label stay as they are.
 			if(this.btOk.Enabled)
 				return;
+			flag=1;
 			EditModel(true);
 			txtZdbh.Focus();
 			btCancel.Text="取消";

@@ -97,6 +97,12 @@ namespace netbank.Tests
 
 		protected static void Click(Control parent, string name) { Find<Button>(parent, name).PerformClick(); }
 
+		/// <summary>A double-click on a control, as the mouse gives it.</summary>
+		protected static void DoubleClick(Control parent, string name)
+		{
+			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Control>(parent, name), new object[] { EventArgs.Empty });
+		}
+
 		protected static void Type(Control parent, string name, string text) { Find<Control>(parent, name).Text = text; }
 
 		protected static T Open<T>(T form) where T : Form

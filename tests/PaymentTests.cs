@@ -213,22 +213,29 @@ namespace netbank.Tests
 				Type(f, "txtSkdw", "甲公司");
 				Type(f, "txtSkyh", "工商银行");
 				Click(f, "btOk");
+				Type(f, "txtZdbh", "A2");
+				Type(f, "txtSkzh", "955009");
+				Type(f, "comboBox1", "是");
+				Type(f, "txtSkdw", "己公司");
+				DoubleClick(f, "txtSkdw");
+				Click(f, "btOk");
 				Click(f, "btCancel");
+				Click(f, "btFirst");
 				Click(f, "btUpdate");
 				Type(f, "txtSkdw", "甲公司总部");
 				Click(f, "btOk");
 				f.Close();
 			});
 			Click(form, "btBj");
-			Assert.Equal(new[] { "A1|955001|甲公司总部|工商银行|否" }, Column("select 自定编号||'|'||收款账号||'|'||收款单位||'|'||收款银行||'|'||兴业账号 from Company"));
+			Assert.Equal(new[] { "A1|955001|甲公司总部|工商银行|否", "A2|955009|己公司||是" }, Column("select 自定编号||'|'||收款账号||'|'||收款单位||'|'||收款银行||'|'||兴业账号 from Company order by 编号"));
 
 			string file = Path.Combine(Dir, "往来账户.txt");
 			File.WriteAllLines(file, new[] { "B2|955002|建设银行|乙公司|上海|否|供应商|常用|b@x.cn", "|955003|兴业银行|丙公司||是|||" });
 			Type(form, "drwj", file);
 			Then(f => Click(f, "button1"));
 			Click(form, "btDr");
-			Assert.Equal(new[] { "A1|955001", "B2|955002", "|955003" }, Column("select 自定编号||'|'||收款账号 from Company order by 编号"));
-			Assert.Equal(3, Grid(form).Rows.Count);
+			Assert.Equal(new[] { "A1|955001", "A2|955009", "B2|955002", "|955003" }, Column("select 自定编号||'|'||收款账号 from Company order by 编号"));
+			Assert.Equal(4, Grid(form).Rows.Count);
 		}
 
 		[Fact]
