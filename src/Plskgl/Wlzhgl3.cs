@@ -732,16 +732,15 @@ namespace netbank.Plskgl
 				MessageBox.Show("无记录可修改！","提示");
 				return;
 			}
-			flag=1;
-
-			// Already in edit mode, so a double-click on a field does not reset the mode or the
-			// button text. flag is still set to 1 before this point, even during an add.
+			// Already in edit mode, so a double-click on a field does not reset the mode, the
+			// button text or the pending save (an add stays an add).
 			if(btOk.Enabled==true)
 			{
 				return;
 			}
 			else
 			{
+				flag=1;
 				EditModel(true);
 				txtZdbh.Focus();
 				btCancel.Text="取消";
