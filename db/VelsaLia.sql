@@ -34,6 +34,8 @@ create table Use3 (编号 integer primary key autoincrement, 用途 text(30));
 create table Salarys (编号 integer primary key autoincrement, 指令标题 text(50) unique, 付款账号 text(50));
 create table Salary (编号 integer primary key autoincrement, 指令标题 text(50), 员工编号 text(50), 姓名 text(50),
   卡号 text(50), 金额 currency, 顺序号 int);
+-- 常用工资帐户 (Cygzzhgl), picked by the salary line editor (Cygzzhxz).
+create table Employee (编号 integer primary key autoincrement, 员工编号 text(50), 姓名 text(50), 卡号 text(50));
 
 create table Quotation (编号 integer primary key autoincrement, 报盘序号 text(50), 结算月 text(10), 单位编号 text(20),
   单位名称 text(60), 单位开户行 text(50), 单位开户户名 text(50), 单位账号 text(40), 收缴方式 text(20), 应缴金额 text(20));
