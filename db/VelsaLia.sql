@@ -38,7 +38,8 @@ create table Salary (编号 integer primary key autoincrement, 指令标题 text
 create table Employee (编号 integer primary key autoincrement, 员工编号 text(50), 姓名 text(50), 卡号 text(50));
 
 create table Quotation (编号 integer primary key autoincrement, 报盘序号 text(50), 结算月 text(10), 单位编号 text(20),
-  单位名称 text(60), 单位开户行 text(50), 单位开户户名 text(50), 单位账号 text(40), 收缴方式 text(20), 应缴金额 text(20));
+  单位名称 text(60), 单位开户行 text(50), 单位开户户名 text(50), 单位账号 text(40), 收缴方式 text(20), 应缴金额 text(20),
+  结算账号 text(50));
 
 create table EBillInfo (ID integer primary key autoincrement, FILE_NAME text(100), TRUST_MODE text(20), BILL_KIND text(20),
   IF_REPLY text(2), ACCT_ID text(30), BILL_ID text(12), BILL_AMOUNT currency, NEW_NAME text(60), TO_ACCT_NAME text(60),

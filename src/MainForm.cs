@@ -1051,7 +1051,7 @@ namespace netbank
 
 		private void menuButtonItem3_Activate(object sender, System.EventArgs e)
 		{
-			Sbtsgl.Dwjejs dwjejs = new Sbtsgl.Dwjejs();
+			Sbtsgl.Bpzlcl dwjejs = new Sbtsgl.Bpzlcl();
 			dwjejs.ShowDialog();
 		}
 

@@ -26,6 +26,12 @@ namespace netbank.Tests
 		private readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
 		private readonly List<Form> seen = new List<Form>();
 		private readonly Timer timer = new Timer();
+		// A dialog that nobody answers would hold the test for ever: stop the whole run instead.
+		private readonly System.Threading.Timer watchdog = new System.Threading.Timer(_ =>
+		{
+			Console.WriteLine("a test waited 180 s for a dialog; stopping the run");
+			Environment.Exit(3);
+		}, null, 180000, System.Threading.Timeout.Infinite);
 
 		protected FormTest()
 		{
@@ -38,6 +44,7 @@ namespace netbank.Tests
 		public virtual void Dispose()
 		{
 			timer.Stop();
+			watchdog.Dispose();
 			foreach (Form f in new List<Form>(OpenForms())) f.Dispose();
 		}
 
@@ -61,9 +68,10 @@ namespace netbank.Tests
 				if (Environment.GetEnvironmentVariable("TRACE_DIALOGS") != null)
 					Console.WriteLine("dialog: " + f.Text + " " + (text == null ? "" : text.GetValue(f)));
 				Action<Form> answer = answers.Count > 0 ? answers.Dequeue() : Reply(DialogResult.OK);
-				// Run from the dialog's own message loop, not inside this tick, so that the timer
-				// can answer the dialogs that the answer opens in turn.
-				f.BeginInvoke(answer, f);
+				// A reply just closes the dialog. Other answers run from the dialog's own message
+				// loop, not inside this tick, so that the timer can answer the dialogs they open.
+				if (replies.Contains(answer)) answer(f);
+				else f.BeginInvoke(answer, f);
 				return;
 			}
 		}
@@ -74,7 +82,20 @@ namespace netbank.Tests
 		/// <summary>The next dialog is closed with this result.</summary>
 		protected void Then(DialogResult result) { Then(Reply(result)); }
 
-		protected static Action<Form> Reply(DialogResult result) { return f => f.DialogResult = result; }
+		private static readonly List<Action<Form>> replies = new List<Action<Form>>();
+
+		protected static Action<Form> Reply(DialogResult result)
+		{
+			// A message box is answered with its own button, as a user answers it.
+			Action<Form> reply = f =>
+			{
+				foreach (Control c in f.Controls)
+					if (c is Button && ((Button)c).DialogResult == result) { ((Button)c).PerformClick(); return; }
+				f.DialogResult = result;
+			};
+			replies.Add(reply);
+			return reply;
+		}
 
 		/// <summary>Answers a file dialog: types the path as the file name and clicks Save or Open.</summary>
 		protected static Action<Form> FileDialog(string path)

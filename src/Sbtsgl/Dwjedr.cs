@@ -28,14 +28,14 @@ namespace netbank.Sbtsgl
 		private System.Windows.Forms.ComboBox jszh;
 		private System.Windows.Forms.Button browse;
 		private System.Windows.Forms.OpenFileDialog openFileDialog1;
-		private Dwjejs opener;
+		private Bpzlcl opener;
 		private System.Data.DataTable dt;
 		/// <summary>
 		/// 必需的设计器变量。
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		public Dwjedr(Dwjejs opener)
+		public Dwjedr(Bpzlcl opener)
 		{
 			//
 			// Windows 窗体设计器支持所必需的
