@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Data.Odbc;
 using System.Data.SqlClient;
-using Common.DbHelper.OleHelper;
 
 namespace netbank.Eptgl
 {
