@@ -831,15 +831,17 @@ namespace netbank
 				try
 				{
 					string SourcePath = Application.StartupPath;
-					FileInfo sourceFile = new FileInfo(SourcePath + @"\IntenSoft.mdb");
+					FileInfo sourceFile = new FileInfo(SourcePath + @"\VelsaLia.mdb");
 					// Overwrites without asking here because saveFileDialog1_FileOk has already
 					// asked.
 					sourceFile.CopyTo(saveFileDialog1.FileName,true);
 
 					// The sequence is only recorded when the user kept both the suggested folder
 					// and the suggested name. The comparison is an exact, case-sensitive string
-					// match. Backups saved under other names do not advance the counter.
-					if (saveFileDialog1.FileName == bakPath + "\\" + file + ".mdb") 
+					// match in which "/" and "\" count as the same separator (a file dialog off
+					// Windows joins the folder and the name with "/"). Backups saved under other
+					// names do not advance the counter.
+					if (saveFileDialog1.FileName.Replace('/','\\') == (bakPath + "\\" + file + ".mdb").Replace('/','\\')) 
 					{
 						WritePrivateProfileString("Bak","lastFileName",file,IniPath);
 					}
@@ -900,7 +902,7 @@ namespace netbank
 					//数据库文件位置
 					string DesPath = Application.StartupPath;
 					FileInfo sourceFile = new FileInfo(openFileDialog1.FileName);
-					sourceFile.CopyTo(DesPath + @"\IntenSoft.mdb",true);
+					sourceFile.CopyTo(DesPath + @"\VelsaLia.mdb",true);
 					MessageBox.Show("数据库恢复成功！","成功",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				}
 				catch (Exception ex)
@@ -947,8 +949,14 @@ namespace netbank
 			return true;
 		}
 
+		// Application.Exit, called once the form has closed, raises Closing again for it: the
+		// question is asked only the first time.
+		private bool asked = false;
+
 		private void MainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			if (asked) return;
+			asked = true;
 			string IniPath = Application.StartupPath + @"\Bak.ini";
 			Directory.CreateDirectory(Application.StartupPath + @"\BackUp");	//创建目录
 			string bakPath = Application.StartupPath + @"\BackUp";

@@ -97,13 +97,13 @@ namespace netbank.Tests
 			return reply;
 		}
 
-		/// <summary>Answers a file dialog: types the path as the file name and clicks Save or Open.</summary>
+		/// <summary>Answers a file dialog: types the path as the file name (null keeps the one offered) and clicks Save or Open.</summary>
 		protected static Action<Form> FileDialog(string path)
 		{
 			return f =>
 			{
 				foreach (Control c in f.Controls)
-					if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)) { c.Text = path; break; }
+					if (path != null && c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)) { c.Text = path; break; }
 				foreach (Control c in f.Controls)
 					if (c is Button && (c.Text == "Save" || c.Text == "Open")) { ((Button)c).PerformClick(); break; }
 			};
