@@ -259,7 +259,7 @@ namespace netbank.Eptgl
 
 		private void Drpjwj_Load(object sender, System.EventArgs e)
 		{
-			BindComboBox();
+			Fkzhgl.BindComboBox(jszh);
 			zdfgf.SelectedIndex = 0;
 			pjzl.SelectedIndex = 0;
 		}
@@ -273,17 +273,6 @@ namespace netbank.Eptgl
 			}
 		}
 
-		//结算账号下拉列表，取自付款账号表
-		private void BindComboBox()
-		{
-			OleDbDataReader odr = AccessDbHelper.ExecuteReader("select 付款账号 from Drawee order by 编号");
-			jszh.Items.Clear();
-			while (odr.Read())
-			{
-				jszh.Items.Add(odr.GetString(0));
-			}
-			odr.Close();
-		}
 
 		//导出格式的每行：票号|票据种类(0 银行承兑，1 商业承兑)|出票日|到期日|金额|出票人全称|收款人全称|其余各项；
 		//按 Drpjwjmx 的列序建表：结算账号、票号、金额、出票人全称、收款人全称、其余各项、出票日、到期日

@@ -199,24 +199,13 @@ namespace netbank.Eptgl
 
 		private void Scpjwj_Load(object sender, System.EventArgs e)
 		{
-			BindComboBox();
+			Fkzhgl.BindComboBox(jszh);
 			pjzl.SelectedIndex = 0;
 		}
 
-		//结算账号下拉列表，取自付款账号表
-		private void BindComboBox()
-		{
-			OleDbDataReader odr = AccessDbHelper.ExecuteReader("select 付款账号 from Drawee order by 编号");
-			jszh.Items.Clear();
-			while (odr.Read())
-			{
-				jszh.Items.Add(odr.GetString(0));
-			}
-			odr.Close();
-		}
 
 		//文件标题是否已被票据文件或导入记录用过
-		private static bool ExistWJBT(string wjbt)
+		internal static bool ExistWJBT(string wjbt)
 		{
 			OleDbParameter p1 = new OleDbParameter("@wjbt", wjbt), p2 = new OleDbParameter("@wjbt2", wjbt);
 			return Convert.ToInt32(AccessDbHelper.ExecuteScalar("select count(*) from EBillInfo where FILE_NAME=?", p1)) > 0

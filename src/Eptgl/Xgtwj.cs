@@ -202,7 +202,7 @@ namespace netbank.Eptgl
 
 		private void Xgtwj_Load(object sender, System.EventArgs e)
 		{
-			BindComboBox();
+			Fkzhgl.BindComboBox(jszh);
 			index = hand.dataGrid1.CurrentRowIndex;
 			oldWjbt = hand.dataGrid1[index, 1].ToString();
 			wjbt.Text = oldWjbt;
@@ -212,25 +212,7 @@ namespace netbank.Eptgl
 			jszh.Text = hand.dataGrid1[index, 6].ToString();
 		}
 
-		//结算账号下拉列表，取自付款账号表
-		private void BindComboBox()
-		{
-			OleDbDataReader odr = AccessDbHelper.ExecuteReader("select 付款账号 from Drawee order by 编号");
-			jszh.Items.Clear();
-			while (odr.Read())
-			{
-				jszh.Items.Add(odr.GetString(0));
-			}
-			odr.Close();
-		}
 
-		//文件标题是否已被票据文件或导入记录用过
-		private static bool ExistWJBT(string wjbt)
-		{
-			OleDbParameter p1 = new OleDbParameter("@wjbt", wjbt), p2 = new OleDbParameter("@wjbt2", wjbt);
-			return Convert.ToInt32(AccessDbHelper.ExecuteScalar("select count(*) from EBillInfo where FILE_NAME=?", p1)) > 0
-				|| Convert.ToInt32(AccessDbHelper.ExecuteScalar("select count(*) from EBillImport where FILE_NAME=?", p2)) > 0;
-		}
 
 		private bool CheckHeader()
 		{
@@ -261,7 +243,7 @@ namespace netbank.Eptgl
 			if (!CheckHeader())
 				return;
 			string title = wjbt.Text.Trim();
-			if (title != oldWjbt && ExistWJBT(title))
+			if (title != oldWjbt && Scpjwj.ExistWJBT(title))
 			{
 				MessageBox.Show("该标题已经存在，请重新输入！","提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				wjbt.Focus();

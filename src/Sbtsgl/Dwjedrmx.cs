@@ -157,6 +157,7 @@ namespace netbank.Sbtsgl
 			string bpxh = dr[0].ToString(), month = dr[1].ToString(), dwbh = dr[2].ToString();
 			bool monthDwbh = month != "" && dwbh != "" && Exist("select count(*) from Quotation where 结算月=? and 单位编号=?", month, dwbh);
 			string sql;
+			OleDbParameter[] key;
 			if (bpxh != "" && Exist("select count(*) from Quotation where 报盘序号=?", bpxh))
 			{
 				if (!monthDwbh)
@@ -165,31 +166,26 @@ namespace netbank.Sbtsgl
 					return false;
 				}
 				sql = "update Quotation set 报盘序号=?,结算月=?,单位编号=?,应缴金额=?,结算账号=? where 报盘序号=?";
+				key = new OleDbParameter[] { new OleDbParameter("@key", bpxh) };
 			}
 			else if (monthDwbh)
 			{
 				sql = "update Quotation set 报盘序号=?,结算月=?,单位编号=?,应缴金额=?,结算账号=? where 结算月=? and 单位编号=?";
+				key = new OleDbParameter[] { new OleDbParameter("@keymonth", month), new OleDbParameter("@keydwbh", dwbh) };
 			}
 			else
 			{
 				sql = "insert into Quotation(报盘序号,结算月,单位编号,应缴金额,结算账号) values(?,?,?,?,?)";
+				key = new OleDbParameter[0];
 			}
-			System.Collections.ArrayList parameters = new System.Collections.ArrayList();
 			string[] names = { "@bpxh", "@month", "@dwbh", "@yjje", "@jszh" };
+			OleDbParameter[] parameters = new OleDbParameter[5 + key.Length];
 			for (int j = 0; j < 5; j++)
 			{
-				parameters.Add(new OleDbParameter(names[j], dr[j].ToString()));
+				parameters[j] = new OleDbParameter(names[j], dr[j].ToString());
 			}
-			if (sql.EndsWith("where 报盘序号=?"))
-			{
-				parameters.Add(new OleDbParameter("@key", bpxh));
-			}
-			else if (sql.StartsWith("update"))
-			{
-				parameters.Add(new OleDbParameter("@keymonth", month));
-				parameters.Add(new OleDbParameter("@keydwbh", dwbh));
-			}
-			return AccessDbHelper.ExecuteNonQuery(sql, (OleDbParameter[])parameters.ToArray(typeof(OleDbParameter))) != -1;
+			key.CopyTo(parameters, 5);
+			return AccessDbHelper.ExecuteNonQuery(sql, parameters) != -1;
 		}
 	}
 }

@@ -180,19 +180,27 @@ namespace System.Data.OleDb
 			return token.Kind == 'i' && token.Text.Equals(word, StringComparison.OrdinalIgnoreCase);
 		}
 
+		// The declared types of the columns of the statement's tables, read once per statement.
+		private Dictionary<string, string> columnTypes;
+
 		private string ColumnType(OleDbConnection conn, string column)
 		{
-			foreach (string table in tables)
+			if (columnTypes == null)
 			{
-				using (SqliteCommand cmd = new SqliteCommand("pragma table_info(\"" + table.Replace("\"", "\"\"") + "\")", conn.Inner))
-				using (SqliteDataReader reader = cmd.ExecuteReader())
+				columnTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+				foreach (string table in tables)
 				{
-					while (reader.Read())
-						if (string.Equals(reader.GetString(1), column, StringComparison.OrdinalIgnoreCase))
-							return reader.GetString(2).ToLowerInvariant();
+					using (SqliteCommand cmd = new SqliteCommand("pragma table_info(\"" + table.Replace("\"", "\"\"") + "\")", conn.Inner))
+					using (SqliteDataReader reader = cmd.ExecuteReader())
+					{
+						while (reader.Read())
+							if (!columnTypes.ContainsKey(reader.GetString(1)))
+								columnTypes[reader.GetString(1)] = reader.GetString(2).ToLowerInvariant();
+					}
 				}
 			}
-			return null;
+			string type;
+			return columnTypes.TryGetValue(column, out type) ? type : null;
 		}
 
 		public object Convert(object value, int slot, OleDbConnection conn)
