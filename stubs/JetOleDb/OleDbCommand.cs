@@ -108,6 +108,10 @@ namespace System.Data.OleDb
 				reader.GetValues(row);
 				rows.Add(row);
 			}
+			// A column with no declared type (a view's sum, say) was typed by its first row alone:
+			// a number column that holds a non-whole value in any row is not an integer column.
+			for (int i = 0; i < n; i++)
+				if (string.IsNullOrEmpty(typeNames[i]) && rows.Exists(r => r[i] is double)) types[i] = typeof(double);
 			recordsAffected = reader.RecordsAffected;
 		}
 
