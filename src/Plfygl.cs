@@ -697,16 +697,16 @@ namespace netbank
 			Drplfy f=new Drplfy(this);
 			f.ShowDialog();
 		}
-		private float GetTotalMoney()
+		private decimal GetTotalMoney()
 		{
-			float total=0;
+			decimal total=0;
 			for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
 			{
 				// An empty amount cell is skipped; any other text must parse as a number or
-				// Single.Parse throws.
+				// Decimal.Parse throws.
 				if (ds.Tables[0].Rows[i][3].ToString().Length!=0)
 				{
-					total = total + Single.Parse(ds.Tables[0].Rows[i][3].ToString());
+					total = total + Decimal.Parse(ds.Tables[0].Rows[i][3].ToString());
 				}
 			}
 			return total;

@@ -715,15 +715,15 @@ namespace netbank
 		/// 返回总金额
 		/// </summary>
 		/// <returns></returns>
-		private float GetTotalMoney()
+		private decimal GetTotalMoney()
 		{
-			float sum = 0;
+			decimal sum = 0;
 			for(int i=0;i<ds.Tables[0].Rows.Count;i++)
 			{
-				// Rows with an empty amount are skipped so float.Parse does not throw.
+				// Rows with an empty amount are skipped so decimal.Parse does not throw.
 				if(ds.Tables[0].Rows[i][3].ToString().Length !=0)
 				{
-					sum = sum + float.Parse(ds.Tables[0].Rows[i][3].ToString());
+					sum = sum + decimal.Parse(ds.Tables[0].Rows[i][3].ToString());
 				}
 			}
 			return sum;

@@ -88,6 +88,38 @@ namespace netbank.Tests
 		}
 
 		[Fact]
+		public void Plskmx_leaves_the_list_on_the_batch_it_edited()
+		{
+			SeedBatch();
+			Exec("insert into Payment3(指令标题,付款账号,付款单位,金额,顺序号) values('三月','622001','甲公司',5,'1')");
+			Form list = Open(new Plskgl());
+			Find<DataGrid>(list, "dataGrid1").CurrentRowIndex = 1;
+			Then(f =>
+			{
+				Click(f, "btUpdate");
+				Line(f, "HT1", "622001", "甲公司", "6", "水费");
+				f.Close();
+			});
+			Click(list, "btCk");
+			Assert.Equal(1, Find<DataGrid>(list, "dataGrid1").CurrentRowIndex);
+			Then(DialogResult.Yes);
+			Click(list, "btDel");
+			Assert.Equal(new[] { "二月" }, Column("select distinct 指令标题 from Payment3"));
+		}
+
+		[Fact]
+		public void Plskgl_lists_and_totals_whole_and_cent_amounts_exactly()
+		{
+			SeedBatch();
+			Exec("insert into Payment3(指令标题,付款账号,付款单位,金额,顺序号) values('三月','622001','甲公司',150000.5,'1'),('三月','622002','乙公司',89.05,'2')");
+			Form list = Open(new Plskgl());
+			DataGrid grid = Find<DataGrid>(list, "dataGrid1");
+			Assert.Equal("600", grid[0, 2].ToString());
+			Assert.Equal("150089.55", grid[1, 2].ToString());
+			Assert.Equal("150689.55", Find<TextBox>(list, "zjetj").Text);
+		}
+
+		[Fact]
 		public void Wlzhxz3_fills_the_line_from_a_common_account()
 		{
 			SeedBatch();

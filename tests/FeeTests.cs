@@ -55,7 +55,7 @@ namespace netbank.Tests
 			Then(DialogResult.Yes);
 			Then(f =>
 			{
-				Line(f, "955001", "甲公司", "工商银行", "1234.5", "差旅费");
+				Line(f, "955001", "甲公司", "工商银行", "1000000.01", "差旅费");
 				Line(f, "955002", "乙公司", "建设银行", "20", "差旅费");
 				f.Close();
 			});
@@ -63,8 +63,9 @@ namespace netbank.Tests
 			Assert.Equal(new[] { "你输入了一个新的“付款账号”，是否增加到付款账号表中？", "你输入了一个新的“往来账户”，是否增加到是否增加到往来账户表中？", "你输入了一个新的“往来账户”，是否增加到是否增加到往来账户表中？" }, Messages.ToArray());
 			Assert.Equal(new[] { "一月货款|6222001" }, Column("select 指令标题||'|'||付款账号 from Payments2"));
 			Assert.Equal(new[] { "6222001" }, Column("select 付款账号 from Drawee"));
-			Assert.Equal(new[] { "955001|甲公司|1234.5|1", "955002|乙公司|20|2" }, Column("select 收款账号||'|'||收款单位||'|'||金额||'|'||顺序号 from Payment2 where 指令标题='一月货款' order by 顺序号"));
+			Assert.Equal(new[] { "955001|甲公司|1000000.01|1", "955002|乙公司|20|2" }, Column("select 收款账号||'|'||收款单位||'|'||金额||'|'||顺序号 from Payment2 where 指令标题='一月货款' order by 顺序号"));
 			Assert.Equal("2", Find<TextBox>(list, "zbstj").Text);
+			Assert.Equal("1000020.01", Find<TextBox>(list, "zjetj").Text);
 		}
 
 		[Fact]

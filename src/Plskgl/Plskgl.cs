@@ -756,16 +756,16 @@ namespace netbank.Plskgl
 
 
 		//计算总金额
-		float GetTotalMoney()
+		decimal GetTotalMoney()
 		{
-			float zje=0;
+			decimal zje=0;
 			
 			for(int i=0;i<ds.Tables[0].Rows.Count;i++)
 			{
 				// Empty amounts are skipped instead of parsed.
 				if(ds.Tables[0].Rows[i][2].ToString().Length !=0)
 				{
-					zje=zje+float.Parse(ds.Tables[0].Rows[i][2].ToString());
+					zje=zje+decimal.Parse(ds.Tables[0].Rows[i][2].ToString());
 				}
 			}
 			return zje;

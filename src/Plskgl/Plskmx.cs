@@ -751,10 +751,10 @@ namespace netbank.Plskgl
 			AutoId();
 
 			//更新主窗口
-			opener.SelectData();
-			// The opener's row position is read after its reload and written back after ShowTotal,
+			// The opener's row position is read before its reload and written back after ShowTotal,
 			// so the main window keeps its selection.
 			int idx=opener.dataGrid1.CurrentRowIndex;
+			opener.SelectData();
 			opener.ShowTotal();
 			opener.dataGrid1.CurrentRowIndex=idx;
 
