@@ -1,6 +1,7 @@
 extern alias nb;
 using System;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using nb::netbank.Plskgl;
@@ -193,14 +194,16 @@ namespace netbank.Tests
 			Find<NumericUpDown>(list, "numEnd").Value = 3;
 			Then(FileDialog(one));
 			Click(list, "btDc");
-			Assert.Equal(new[] { Header, "2|HT2|622002|乙公司|1|建设银行|105100000002|200|水费|A1|B1|备注", "3|HT3|622003|丙公司|0|兴业银行||300|电费|A2||" }, File.ReadAllLines(one));
+			Assert.Equal(new[] { Header, "2|HT2|622002|乙公司|1|建设银行|105100000002|200|水费|A1|B1|备注", "3|HT3|622003|丙公司|0|兴业银行||300|电费|A2||" }, File.ReadAllLines(one, Encoding.Default));
+			// Code page 936 as on Chinese Windows, with no byte-order mark before the first field.
+			Assert.StartsWith("序号|", Encoding.GetEncoding(936).GetString(File.ReadAllBytes(one)));
 
 			Find<RadioButton>(list, "radioManyFile").Checked = true;
 			Find<NumericUpDown>(list, "numManyFile").Value = 2;
 			Then(FileDialog(many));
 			Click(list, "btDc");
-			Assert.Equal(new[] { Header, "1|HT1|622001|甲公司|0|工商银行|102100000001|100|水费|A1|B1|", "2|HT2|622002|乙公司|1|建设银行|105100000002|200|水费|A1|B1|备注" }, File.ReadAllLines(many + "1.txt"));
-			Assert.Equal(new[] { Header, "3|HT3|622003|丙公司|0|兴业银行||300|电费|A2||" }, File.ReadAllLines(many + "2.txt"));
+			Assert.Equal(new[] { Header, "1|HT1|622001|甲公司|0|工商银行|102100000001|100|水费|A1|B1|", "2|HT2|622002|乙公司|1|建设银行|105100000002|200|水费|A1|B1|备注" }, File.ReadAllLines(many + "1.txt", Encoding.Default));
+			Assert.Equal(new[] { Header, "3|HT3|622003|丙公司|0|兴业银行||300|电费|A2||" }, File.ReadAllLines(many + "2.txt", Encoding.Default));
 		}
 
 		[Fact]
@@ -294,7 +297,7 @@ namespace netbank.Tests
 			});
 			Click(list, "btSc");
 			string file = Path.Combine(Dir, "坏金额.txt");
-			File.WriteAllLines(file, new[] { Header, "1|HT9|622005|己公司|0|工商银行||十元|水费|||" });
+			File.WriteAllLines(file, new[] { Header, "1|HT9|622005|己公司|0|工商银行||十元|水费|||" }, Encoding.Default);
 			Then(f =>
 			{
 				Type(f, "drwj", file);

@@ -1,6 +1,7 @@
 extern alias nb;
 using System;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using nb::netbank.Eptgl;
@@ -138,7 +139,7 @@ namespace netbank.Tests
 			Then(FileDialog(file));
 			Click(list, "export");
 			Assert.Equal(new[] { "P0001|0|2026-01-05|2026-07-05|1000|甲公司|乙公司|工商银行|102100000001", "P0002|0|2026-01-06|2026-07-06|2000.5|甲公司|丙公司|工商银行|102100000001" },
-				File.ReadAllLines(file));
+				File.ReadAllLines(file, Encoding.Default));
 			Then(DialogResult.Yes);
 			Click(list, "delete");
 			Assert.Equal(new[] { "二月托管" }, Column("select distinct FILE_NAME from EBillInfo"));

@@ -1,6 +1,7 @@
 extern alias nb;
 using System;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using nb::netbank.Sbtsgl;
@@ -62,7 +63,7 @@ namespace netbank.Tests
 		{
 			Form list = Open(new Bpzlcl());
 			string file = Path.Combine(Dir, "报盘.txt");
-			File.WriteAllLines(file, new[] { "01|2026-11|330100000001|甲公司|工商银行|甲公司|955001|银行托收|1000", "02|2026-11|330100000002|乙公司|建设银行|乙公司|955002|转帐|2000" });
+			File.WriteAllLines(file, new[] { "01|2026-11|330100000001|甲公司|工商银行|甲公司|955001|银行托收|1000", "02|2026-11|330100000002|乙公司|建设银行|乙公司|955002|转帐|2000" }, Encoding.Default);
 			Type(list, "drwj", file);
 			Then(f => Click(f, "ok"));
 			Click(list, "btDr");
@@ -79,7 +80,7 @@ namespace netbank.Tests
 			Form list = Open(new Bpzlcl());
 			string file = Path.Combine(Dir, "托收.txt");
 			File.WriteAllLines(file, new[] { "01|2026-11|330100000001|甲公司|工商银行|甲公司|955001|银行托收|1500",
-				"02|2026-11|330100000002|乙公司|建设银行|乙公司|955002|转帐|2000", "03|2026-11|330100000003|丙公司|农业银行|丙公司|955003|1|3000" });
+				"02|2026-11|330100000002|乙公司|建设银行|乙公司|955002|转帐|2000", "03|2026-11|330100000003|丙公司|农业银行|丙公司|955003|1|3000" }, Encoding.Default);
 			Then(f =>
 			{
 				Type(f, "drwj", file);
@@ -103,7 +104,7 @@ namespace netbank.Tests
 			Exec("insert into Quotation(报盘序号,结算月,单位编号,单位名称,收缴方式,应缴金额) values('01','2026-11','330100000001','甲公司','银行托收','1000')");
 			Form list = Open(new Bpzlcl());
 			string file = Path.Combine(Dir, "重复.txt");
-			File.WriteAllLines(file, new[] { "01|2026-11|330100000009|己公司|工商银行|己公司|955009|银行托收|900" });
+			File.WriteAllLines(file, new[] { "01|2026-11|330100000009|己公司|工商银行|己公司|955009|银行托收|900" }, Encoding.Default);
 			Then(f =>
 			{
 				Click(f, "ok");

@@ -1,6 +1,7 @@
 extern alias nb;
 using System;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using nb::netbank;
@@ -160,15 +161,15 @@ namespace netbank.Tests
 			Then(FileDialog(one));
 			Click(list, "btDc");
 			Assert.Equal(new[] { "2|500", "6222001|否|955002|乙公司|建设银行|上海|200|货款||是|b@x.cn", "6222001|是|955003|丙公司|兴业银行||300|运费|备注|否|" },
-				File.ReadAllLines(one));
+				File.ReadAllLines(one, Encoding.Default));
 
 			Find<RadioButton>(list, "radioManyFile").Checked = true;
 			Find<NumericUpDown>(list, "numManyFile").Value = 2;
 			Then(FileDialog(many));
 			Click(list, "btDc");
 			Assert.Equal(new[] { " 单文件导出成功！", "多文件导出成功！" }, Messages.ToArray());
-			Assert.Equal(new[] { "2|300", "6222001|否|955001|甲公司|工商银行||100|货款||否|", "6222001|否|955002|乙公司|建设银行|上海|200|货款||是|b@x.cn" }, File.ReadAllLines(many + "1.txt"));
-			Assert.Equal(new[] { "1|300", "6222001|是|955003|丙公司|兴业银行||300|运费|备注|否|" }, File.ReadAllLines(many + "2.txt"));
+			Assert.Equal(new[] { "2|300", "6222001|否|955001|甲公司|工商银行||100|货款||否|", "6222001|否|955002|乙公司|建设银行|上海|200|货款||是|b@x.cn" }, File.ReadAllLines(many + "1.txt", Encoding.Default));
+			Assert.Equal(new[] { "1|300", "6222001|是|955003|丙公司|兴业银行||300|运费|备注|否|" }, File.ReadAllLines(many + "2.txt", Encoding.Default));
 		}
 
 		[Fact]
@@ -231,7 +232,7 @@ namespace netbank.Tests
 			Assert.Equal(new[] { "A1|955001|甲公司总部|工商银行|否", "A2|955009|己公司||是" }, Column("select 自定编号||'|'||收款账号||'|'||收款单位||'|'||收款银行||'|'||兴业账号 from Company order by 编号"));
 
 			string file = Path.Combine(Dir, "往来账户.txt");
-			File.WriteAllLines(file, new[] { "B2|955002|建设银行|乙公司|上海|否|供应商|常用|b@x.cn", "|955003|兴业银行|丙公司||是|||" });
+			File.WriteAllLines(file, new[] { "B2|955002|建设银行|乙公司|上海|否|供应商|常用|b@x.cn", "|955003|兴业银行|丙公司||是|||" }, Encoding.Default);
 			Type(form, "drwj", file);
 			Then(f => Click(f, "button1"));
 			Click(form, "btDr");
@@ -279,7 +280,7 @@ namespace netbank.Tests
 			});
 			Click(list, "btCk");
 			string file = Path.Combine(Dir, "坏金额.txt");
-			File.WriteAllLines(file, new[] { "1|1", "6222001|否|955005|己公司|工商银行||十元|货款||否|" });
+			File.WriteAllLines(file, new[] { "1|1", "6222001|否|955005|己公司|工商银行||十元|货款||否|" }, Encoding.Default);
 			Then(f =>
 			{
 				Type(f, "drwj", file);

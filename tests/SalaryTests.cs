@@ -1,6 +1,7 @@
 extern alias nb;
 using System;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using nb::netbank;
@@ -131,15 +132,15 @@ namespace netbank.Tests
 			Find<NumericUpDown>(list, "numEnd").Value = 3;
 			Then(FileDialog(one));
 			Click(list, "btDc");
-			Assert.Equal(new[] { Header, "E02,李四,6228002,200", "E03,王五,6228003,300" }, File.ReadAllLines(one));
+			Assert.Equal(new[] { Header, "E02,李四,6228002,200", "E03,王五,6228003,300" }, File.ReadAllLines(one, Encoding.Default));
 
 			Find<RadioButton>(list, "radioManyFile").Checked = true;
 			Find<NumericUpDown>(list, "numManyFile").Value = 2;
 			Then(FileDialog(many));
 			Click(list, "btDc");
 			Assert.Equal(new[] { " 单文件导出成功！", "多文件导出成功！" }, Messages.ToArray());
-			Assert.Equal(new[] { Header, "E01,张三,6228001,100", "E02,李四,6228002,200" }, File.ReadAllLines(many + "1.txt"));
-			Assert.Equal(new[] { Header, "E03,王五,6228003,300" }, File.ReadAllLines(many + "2.txt"));
+			Assert.Equal(new[] { Header, "E01,张三,6228001,100", "E02,李四,6228002,200" }, File.ReadAllLines(many + "1.txt", Encoding.Default));
+			Assert.Equal(new[] { Header, "E03,王五,6228003,300" }, File.ReadAllLines(many + "2.txt", Encoding.Default));
 		}
 
 		[Fact]
@@ -210,7 +211,7 @@ namespace netbank.Tests
 			Click(list, "btOk");
 			Click(list, "btCancel");
 			string file = Path.Combine(Dir, "坏工资.txt");
-			File.WriteAllLines(file, new[] { Header, "E01,张三,6228001,一百" });
+			File.WriteAllLines(file, new[] { Header, "E01,张三,6228001,一百" }, Encoding.Default);
 			Then(f =>
 			{
 				Type(f, "drwj", file);
