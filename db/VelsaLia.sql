@@ -58,5 +58,5 @@ create view skzlhz as select min(编号) as 编号, 指令标题, sum(金额) as
   from Payment3 group by 指令标题;
 create view gzzlhz as select h.编号, h.指令标题, h.付款账号, count(d.编号) as 记录数, sum(d.金额) as 金额合计
   from Salarys h left join Salary d on h.指令标题 = d.指令标题 group by h.编号, h.指令标题, h.付款账号;
-create view VEBillInfoHz as select min(ID) as 序号, FILE_NAME, TRUST_MODE, BILL_KIND, count(*) as 笔数,
-  sum(BILL_AMOUNT) as 总金额, ACCT_ID from EBillInfo group by FILE_NAME, TRUST_MODE, BILL_KIND, ACCT_ID order by min(ID);
+create view VEBillInfoHz as select min(ID) as 序号, FILE_NAME as 文件标题, TRUST_MODE as 托管模式, BILL_KIND as 票据种类,
+  count(*) as 笔数, sum(BILL_AMOUNT) as 总金额, ACCT_ID as 结算账号 from EBillInfo group by FILE_NAME, TRUST_MODE, BILL_KIND, ACCT_ID order by min(ID);

@@ -63,6 +63,25 @@ namespace netbank.Tests
 			Assert.Equal(new[] { "P0101|1234.5|甲公司|乙公司|工商银行|2026-03-01|2026-09-01|1", "P0102|20|甲公司|乙公司|工商银行|2026-03-02|2026-09-02|2" }, Column(string.Format(Bills, "三月托管")));
 			Assert.Equal(new[] { "1|银行承兑汇票|否|6222001" }, Column("select distinct TRUST_MODE||'|'||BILL_KIND||'|'||IF_REPLY||'|'||ACCT_ID from EBillInfo"));
 			Assert.Equal("三月托管", Find<DataGrid>(list, "dataGrid1")[0, 1].ToString());
+
+			// The generated file's title is taken: an import under it is refused.
+			string file = Path.Combine(Dir, "三月导入.txt");
+			File.WriteAllLines(file, new[] { "P0201|0|2026-03-03|2026-09-03|10|甲公司|乙公司|工商银行|102100000001" }, Encoding.Default);
+			Then(f =>
+			{
+				Type(f, "drwj", file);
+				Type(f, "jszh", "6222001");
+				Click(f, "ok");
+			});
+			Then(f =>
+			{
+				Type(f, "wjbt", "三月托管");
+				Click(f, "save");
+				f.Close();
+			});
+			Click(list, "import");
+			Assert.Equal(new[] { "该标题已经存在，请重新输入！" }, Messages.ToArray());
+			Assert.Equal(2, Column("select ID from EBillInfo").Count);
 		}
 
 		[Fact]
@@ -115,6 +134,7 @@ namespace netbank.Tests
 			SeedFiles();
 			Form list = Open(new Bjpjwj());
 			Find<DataGrid>(list, "dataGrid1").CurrentRowIndex = 1;
+			string outside = "";
 			Then(f =>
 			{
 				Assert.Equal("二月托管", f.Text);
@@ -123,10 +143,15 @@ namespace netbank.Tests
 				Assert.Equal("丁公司", Find<TextBox>(f, "txtCdrqc").Text);
 				Assert.Equal("2026-08-01", Find<TextBox>(f, "txtDqr").Text);
 				Assert.False(Find<TextBox>(f, "txtCdhqc").Visible);
+				GroupBox box = Find<GroupBox>(f, "groupBox1");
+				foreach (string name in new[] { "txtBthhm", "txtBthhh", "txtBbzrqc" })
+					if (!box.ClientRectangle.Contains(Find<TextBox>(f, name).Bounds)) outside += name + " ";
+				if (!f.ClientRectangle.Contains(box.Bounds)) outside += "groupBox1";
 				Assert.False(Find<Button>(f, "btOk").Enabled);
 				f.Close();
 			});
 			Click(list, "view");
+			Assert.Equal("", outside);
 			Assert.Equal(2, Grid(list).Rows.Count);
 		}
 

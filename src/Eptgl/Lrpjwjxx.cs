@@ -212,7 +212,7 @@ namespace netbank.Eptgl
 			this.groupBox1.Controls.Add(this.txtBbzrqc);
 			this.groupBox1.Location = new System.Drawing.Point(8, 172);
 			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(632, 216);
+			this.groupBox1.Size = new System.Drawing.Size(632, 272);
 			this.groupBox1.TabIndex = 1;
 			this.groupBox1.TabStop = false;
 			this.groupBox1.Text = "票据信息";
@@ -523,7 +523,7 @@ namespace netbank.Eptgl
 			// 
 			// btAdd
 			// 
-			this.btAdd.Location = new System.Drawing.Point(232, 396);
+			this.btAdd.Location = new System.Drawing.Point(232, 452);
 			this.btAdd.Name = "btAdd";
 			this.btAdd.Size = new System.Drawing.Size(72, 24);
 			this.btAdd.TabIndex = 2;
@@ -532,7 +532,7 @@ namespace netbank.Eptgl
 			// 
 			// btUpdate
 			// 
-			this.btUpdate.Location = new System.Drawing.Point(312, 396);
+			this.btUpdate.Location = new System.Drawing.Point(312, 452);
 			this.btUpdate.Name = "btUpdate";
 			this.btUpdate.Size = new System.Drawing.Size(72, 24);
 			this.btUpdate.TabIndex = 3;
@@ -541,7 +541,7 @@ namespace netbank.Eptgl
 			// 
 			// btDel
 			// 
-			this.btDel.Location = new System.Drawing.Point(392, 396);
+			this.btDel.Location = new System.Drawing.Point(392, 452);
 			this.btDel.Name = "btDel";
 			this.btDel.Size = new System.Drawing.Size(72, 24);
 			this.btDel.TabIndex = 4;
@@ -550,7 +550,7 @@ namespace netbank.Eptgl
 			// 
 			// btOk
 			// 
-			this.btOk.Location = new System.Drawing.Point(472, 396);
+			this.btOk.Location = new System.Drawing.Point(472, 452);
 			this.btOk.Name = "btOk";
 			this.btOk.Size = new System.Drawing.Size(72, 24);
 			this.btOk.TabIndex = 5;
@@ -559,7 +559,7 @@ namespace netbank.Eptgl
 			// 
 			// btCancel
 			// 
-			this.btCancel.Location = new System.Drawing.Point(552, 396);
+			this.btCancel.Location = new System.Drawing.Point(552, 452);
 			this.btCancel.Name = "btCancel";
 			this.btCancel.Size = new System.Drawing.Size(72, 24);
 			this.btCancel.TabIndex = 6;
@@ -569,7 +569,7 @@ namespace netbank.Eptgl
 			// Lrpjwjxx
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
-			this.ClientSize = new System.Drawing.Size(648, 429);
+			this.ClientSize = new System.Drawing.Size(648, 485);
 			this.Controls.Add(this.btAdd);
 			this.Controls.Add(this.btUpdate);
 			this.Controls.Add(this.btDel);

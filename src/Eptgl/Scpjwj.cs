@@ -249,6 +249,9 @@ namespace netbank.Eptgl
 			hand.flag = 1;
 			this.Visible = false;
 			new Lrpjwjxx(wjbt.Text.Trim(), tgmd.Text.Trim(), pjzl.Text, jszh.Text.Trim(), hand).ShowDialog();
+			//录入了票据即生成了该文件，与导入一样在EBillImport中记下它的标题，导入不能再用
+			if (ExistWJBT(wjbt.Text.Trim()))
+				AccessDbHelper.ExecuteNonQuery("insert into EBillImport(FILE_NAME) values(?)", new OleDbParameter("@wjbt", wjbt.Text.Trim()));
 			hand.SelectData();
 			this.Close();
 		}
