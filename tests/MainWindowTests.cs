@@ -2,6 +2,7 @@ extern alias nb;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using nb::netbank;
@@ -115,6 +116,34 @@ namespace netbank.Tests
 			Then(DialogResult.No);
 			Open(new MainForm()).Close();
 			Assert.Equal(new[] { "是否进行数据库备份？" }, Messages.ToArray());
+		}
+
+		[Fact]
+		public void Help_topics_hands_the_help_file_beside_the_program_to_the_help_viewer()
+		{
+			// A viewer of the test's own that records the file it is handed.
+			string viewer = Path.Combine(Dir, "viewer.sh"), handed = Path.Combine(Dir, "viewer.txt");
+			File.Delete(handed);
+			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > '" + handed + "'\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+			Form main = Open(new MainForm());
+			// The menu item, then its shortcut F1 as the window receives it.
+			foreach (bool key in new[] { false, true })
+			{
+				File.Delete(handed);
+				if (key)
+				{
+					Message msg = Message.Create(main.Handle, 0x0100, (IntPtr)Keys.F1, IntPtr.Zero);
+					typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { msg, Keys.F1 });
+				}
+				else Item(main, "menuBar1", "帮助", "帮助主题").PerformClick();
+				DateTime end = DateTime.Now.AddSeconds(10);
+				while (DateTime.Now < end && !(File.Exists(handed) && new FileInfo(handed).Length > 0)) System.Threading.Thread.Sleep(50);
+				Assert.Equal("netBankHelp.chm", File.ReadAllText(handed).Trim());
+			}
+			// The program is started from its own folder, where the build puts the help file.
+			Assert.True(File.Exists(Path.Combine(Environment.CurrentDirectory, "netBankHelp.chm")));
 		}
 
 		[Fact]

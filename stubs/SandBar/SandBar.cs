@@ -77,7 +77,20 @@ namespace TD.SandBar
 		{
 			MenuItem.Click += (sender, e) => { if (Activate != null) Activate(this, e); };
 		}
-		public Shortcut Shortcut { get { return (Shortcut)MenuItem.ShortcutKeys; } set { MenuItem.ShortcutKeys = (Keys)value; } }
+		// Mono's menus answer a shortcut only of an item that had it when it was added to its menu,
+		// and MainForm sets it after adding the item: the item is added again.
+		public Shortcut Shortcut
+		{
+			get { return (Shortcut)MenuItem.ShortcutKeys; }
+			set
+			{
+				ToolStrip owner = MenuItem.Owner;
+				int index = owner == null ? -1 : owner.Items.IndexOf(MenuItem);
+				if (index >= 0) owner.Items.RemoveAt(index);
+				MenuItem.ShortcutKeys = (Keys)value;
+				if (index >= 0) owner.Items.Insert(index, MenuItem);
+			}
+		}
 		public event ActivateEventHandler Activate;
 	}
 
