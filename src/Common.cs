@@ -43,7 +43,7 @@ namespace netbank
             return string.Empty;
         }
         //数字字符串与数字的加减运算
-        // s为需进行加减的数字字符串，num为数字，Operation为操作符（0-加，1- 减）
+        // s为需进行加减的数字字符串，num为数字，Operation为操作符（0-加，1- 减）；首部有0的字符串结果保持原长度
         public static string Number_Char_Operation(string s,int num,int Operation)
         {
             if(s != string.Empty) 
@@ -57,11 +57,11 @@ namespace netbank
                 {
                         //使用加
                     case 0:
-                        str = GetZeroChar(s) + Convert.ToString(int.Parse(s) + num);
+                        str = Convert.ToString(int.Parse(s) + num).PadLeft(GetZeroChar(s) == string.Empty ? 0 : s.Length, '0');
                         break;
                         //使用减
                     case 1:
-                        str = GetZeroChar(s) + Convert.ToString(int.Parse(s) - num);
+                        str = Convert.ToString(int.Parse(s) - num).PadLeft(GetZeroChar(s) == string.Empty ? 0 : s.Length, '0');
                         break;
                     default:
                         break;

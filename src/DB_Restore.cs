@@ -30,6 +30,7 @@ namespace netbank
         private OleDbConnection Source_Conn =null;
         private OleDbConnection Aim_Conn = null;
         private OleDbCommand Comm = null;
+        private Exception Row_Error = null;
         #region "构造函数"
         public DB_Restore(string strSconn,string strAconn)
         {
@@ -167,6 +168,7 @@ namespace netbank
                 Aim_Conn.Open();
             }
             DataSet Ds = new DataSet();
+            Row_Error = null;
             OleDbDataAdapter Da = new OleDbDataAdapter(Create_SqlText(Table_Name, "1"), Source_Conn);
 
             try
@@ -186,13 +188,17 @@ namespace netbank
                         for (int i = 0; i < Dr.ItemArray.Length; i++)
                         {
                             H.Add(Ds.Tables[0].Columns[i].ColumnName );
-                            H.Add(Dr[i].ToString().Trim());
+                            H.Add(Dr[i]);
                         }
                         DbHelper(H, Comm);
                         Pbar.Value += 1 ;
                         H.Clear();
                     }
-                    
+                    //有记录插入失败时，该表按导入失败报告
+                    if (Row_Error != null)
+                    {
+                        throw Row_Error;
+                    }
                 }
             }
            finally
@@ -272,7 +278,7 @@ namespace netbank
                 Comm.Parameters.Clear();
                 for (int i = 0; i < H_Values.Count; i++, i++)
                 {
-                    Comm.Parameters.Add(new OleDbParameter(H_Values[i].ToString(), H_Values[i + 1].ToString().Trim()));
+                    Comm.Parameters.Add(new OleDbParameter(H_Values[i].ToString(), H_Values[i + 1]));
                 }
                 if (Comm.Connection.State != ConnectionState.Open)
                 {
@@ -283,7 +289,7 @@ namespace netbank
             }
             catch (Exception e)
             {
-                e.ToString();
+                Row_Error = e;
             }
         }
         #endregion

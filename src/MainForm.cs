@@ -1126,44 +1126,58 @@ namespace netbank
 			//args[1] 表示要解压到的目标位置(绝对路径)  
 			ICSharpCode.SharpZipLib.Zip.ZipInputStream zipin = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(args[0]));   
 			ICSharpCode.SharpZipLib.Zip.ZipEntry s;   
-			while((s=zipin.GetNextEntry()) !=null)             
-			{               
-				// Only the parent folder of args[1] is created and used as the boundary for every
-				// entry.
-				string directoryName = System.IO.Path.GetDirectoryName(args[1]);         
-				string fileName = System.IO.Path.GetFileName(s.Name);                   
-				System.IO.Directory.CreateDirectory(directoryName);                       
-				if (fileName != string.Empty)                       
-				{                           
-					// The entry name is joined straight onto args[1] with no separator added.
-					// Entries that resolve outside the folder holding args[1] are skipped rather
-					// than written.
-					string outPath = System.IO.Path.GetFullPath(args[1] + s.Name);
-					if (!IsInsideFolder(outPath, directoryName))
-					{
-						continue;
-					}
-					System.IO.FileStream streamout = System.IO.File.Create(outPath);                           
-					int size = 2048;                           
-					byte[] data = new byte[2048];                           
-					// Copies in 2048-byte chunks until Read returns 0, which marks the end of the
-					// current entry.
-					while (true)                           
-					{                               
-						size = zipin.Read(data, 0, data.Length);                             
-						if (size > 0)                               
-						{                                   
-							streamout.Write(data, 0, size);                               
-						}                              
-						else                               
-						{                                   
-							break;                               
-						}                           
-					}                           
-					streamout.Close();                       
-				}                                                               
-			}                 
-			zipin.Close();      
+			try
+			{
+				while((s=zipin.GetNextEntry()) !=null)             
+				{               
+					// The parent folder of args[1] is created and used as the boundary for every
+					// entry.
+					string directoryName = System.IO.Path.GetDirectoryName(args[1]);         
+					string fileName = System.IO.Path.GetFileName(s.Name);                   
+					System.IO.Directory.CreateDirectory(directoryName);                       
+					if (fileName != string.Empty)                       
+					{                           
+						// The entry name is joined straight onto args[1] with no separator added.
+						// Entries that resolve outside the folder holding args[1] are skipped rather
+						// than written.
+						string outPath = System.IO.Path.GetFullPath(args[1] + s.Name);
+						if (!IsInsideFolder(outPath, directoryName))
+						{
+							continue;
+						}
+						// An entry in a subfolder needs that folder first.
+						System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(outPath));
+						System.IO.FileStream streamout = System.IO.File.Create(outPath);                           
+						try
+						{
+							int size = 2048;                           
+							byte[] data = new byte[2048];                           
+							// Copies in 2048-byte chunks until Read returns 0, which marks the end of the
+							// current entry.
+							while (true)                           
+							{                               
+								size = zipin.Read(data, 0, data.Length);                             
+								if (size > 0)                               
+								{                                   
+									streamout.Write(data, 0, size);                               
+								}                              
+								else                               
+								{                                   
+									break;                               
+								}                           
+							}                           
+						}
+						finally
+						{
+							streamout.Close();                       
+						}
+					}                                                               
+				}                 
+			}
+			finally
+			{
+				zipin.Close();      
+			}
 		}
 
 		/// <summary>

@@ -86,6 +86,21 @@ namespace netbank.Tests
 			});
 			Click(list, "btCk");
 			Assert.Equal(new[] { "622001|甲公司|150|1", "622004|丁公司|40|2", "622002|乙公司|200|3", "622003|丙公司|300|4" }, Column(Lines));
+
+			// Zero-padded numbers keep their width when the insert moves them up.
+			Exec("insert into Payment3(指令标题,付款账号,付款单位,金额,顺序号) values('三月','622001','甲公司',5,'08'),('三月','622002','乙公司',6,'09')");
+			list.Close();
+			list = Open(new Plskgl());
+			Find<DataGrid>(list, "dataGrid1").CurrentRowIndex = 1;
+			Then(f =>
+			{
+				Find<DataGrid>(f, "dataGrid1").CurrentRowIndex = 0;
+				Click(f, "btCr");
+				Line(f, "HT5", "622005", "戊公司", "7", "水费");
+				f.Close();
+			});
+			Click(list, "btCk");
+			Assert.Equal(new[] { "622005|08", "622001|09", "622002|10" }, Column("select 付款账号||'|'||顺序号 from Payment3 where 指令标题='三月' order by 顺序号"));
 		}
 
 		[Fact]

@@ -147,6 +147,25 @@ namespace netbank.Tests
 		}
 
 		[Fact]
+		public void UnZip_writes_the_entries_of_subfolders_too()
+		{
+			string zip = Path.Combine(Dir, "备份.zip"), target = Path.Combine(Dir, "解压") + "/";
+			if (Directory.Exists(target)) Directory.Delete(target, true);
+			using (var output = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(zip)))
+			{
+				foreach (string name in new[] { "a.txt", "子目录/b.txt" })
+				{
+					output.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry(name));
+					byte[] data = System.Text.Encoding.UTF8.GetBytes(name);
+					output.Write(data, 0, data.Length);
+				}
+			}
+			new MainForm().UnZip(new[] { zip, target });
+			Assert.Equal("a.txt", File.ReadAllText(target + "a.txt"));
+			Assert.Equal("子目录/b.txt", File.ReadAllText(target + "子目录/b.txt"));
+		}
+
+		[Fact]
 		public void The_status_bar_shows_the_date_and_time()
 		{
 			Form main = Open(new MainForm());

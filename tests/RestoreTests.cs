@@ -10,7 +10,7 @@ namespace netbank.Tests
 {
 	public class RestoreTests : FormTest
 	{
-		/// <summary>A backup with a payment batch, a payer account and a user of its own.</summary>
+		/// <summary>A backup with a payment batch (one line without an amount), a payer account, a salary batch and a user of its own.</summary>
 		internal static string MakeBackup()
 		{
 			string file = Path.Combine(Dir, "backup.mdb");
@@ -18,6 +18,7 @@ namespace netbank.Tests
 			using (SqliteConnection conn = new SqliteConnection("Data Source=" + file))
 			using (SqliteCommand cmd = new SqliteCommand("insert into Payments(指令标题,付款账号) values('一月','622001');" +
 				"insert into Payment(指令标题,收款账号,金额,顺序号) values('一月','955001',1234.5,1);" +
+				"insert into Payment(指令标题,收款账号,备注,顺序号) values('一月','955002','待定 ',2); insert into Salarys(指令标题) values('一月工资');" +
 				"insert into Drawee(付款账号) values('622001'); insert into Login(YHXM) values('备份用户');", conn))
 			{
 				conn.Open();
@@ -44,7 +45,7 @@ namespace netbank.Tests
 				}
 			}
 			Assert.Equal(new[] { "一月|622001" }, Column("select 指令标题||'|'||付款账号 from Payments"));
-			Assert.Equal(new[] { "955001|1234.5|1" }, Column("select 收款账号||'|'||金额||'|'||顺序号 from Payment"));
+			Assert.Equal(new[] { "955001|1234.5|1|", "955002|NULL|2|待定 " }, Column("select 收款账号||'|'||ifnull(金额,'NULL')||'|'||顺序号||'|'||ifnull(备注,'') from Payment order by 编号"));
 			Assert.Equal(new[] { "622001" }, Column("select 付款账号 from Drawee"));
 			Assert.Equal(new[] { "admin" }, Column("select YHXM from Login"));
 		}

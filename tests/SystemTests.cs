@@ -77,15 +77,16 @@ namespace netbank.Tests
 		[Fact]
 		public void Restore_Record_imports_a_backup_and_refuses_a_file_that_is_no_database()
 		{
+			Exec("insert into Salarys(指令标题) values('一月工资')");
 			new nb::netbank.Xtgl.Restore_Record(RestoreTests.MakeBackup()).ShowDialog();
-			Assert.Equal(new[] { "备份数据导入完成！" }, Messages.ToArray());
+			Assert.Equal(new[] { "以下数据表导入失败： Salarys", "备份数据导入完成！" }, Messages.ToArray());
 			Assert.Equal(new[] { "一月|622001" }, Column("select 指令标题||'|'||付款账号 from Payments"));
 			Assert.Equal(new[] { "admin" }, Column("select YHXM from Login"));
 
 			string text = Path.Combine(Dir, "not-a-database.mdb");
 			File.WriteAllText(text, "这不是数据库");
 			new nb::netbank.Xtgl.Restore_Record(text).ShowDialog();
-			Assert.Equal("数据库文件不合法，导入失败！", Messages[1]);
+			Assert.Equal("数据库文件不合法，导入失败！", Messages[2]);
 		}
 	}
 }
