@@ -199,6 +199,7 @@ namespace netbank
 			{
 				comboBox1.Items.Add(odr.GetString(0));
 			}
+			odr.Close();
 		}
 
 		private void tableStytle()
@@ -282,7 +283,10 @@ namespace netbank
 				if(!ok)
 				{
 					MessageBox.Show("在导入第"+(i+1).ToString()+"条时出现异常，导入终止！","提示");
-					// Stops at the first bad row. Rows after it are not imported.
+					// Stops at the first bad row and takes back the batch, so the title can be
+					// imported again.
+					AccessDbHelper.ExecuteNonQuery("delete from Payment2 where 指令标题=?",new OleDbParameter("@zlbt",this.textBox1.Text.Trim()));
+					AccessDbHelper.ExecuteNonQuery("delete from Payments2 where 指令标题=?",new OleDbParameter("@zlbt",this.textBox1.Text.Trim()));
 					break;
 				}
 			}
@@ -305,11 +309,18 @@ namespace netbank
 			string strSql;
 			strSql="select 指令标题 from Payments2 where 指令标题='"+sqlText(this.textBox1.Text.Trim())+"'";
 			OleDbDataReader odr=AccessDbHelper.ExecuteReader(strSql);
-			if(odr.Read())
+			try
 			{
-				return true;
+				if(odr.Read())
+				{
+					return true;
+				}
+				return false;
 			}
-			return false;
+			finally
+			{
+				odr.Close();
+			}
 		}
 
 		private int getStrLength(string str)
@@ -459,7 +470,9 @@ namespace netbank
 			strSql="select 付款账号 from Drawee where 付款账号='"+sqlText(this.comboBox1.Text.Trim())+"'";
 			OleDbDataReader odr=AccessDbHelper.ExecuteReader(strSql);
 			// The first matching row means the account is already listed.
-			while(odr.Read())
+			bool exists=odr.Read();
+			odr.Close();
+			if(exists)
 			{
 				return ;//存在，返回
 			}

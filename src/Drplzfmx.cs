@@ -211,6 +211,7 @@ namespace netbank
 			{
 				comboBox1.Items.Add(dr.GetString(0));
 			}
+			dr.Close();
 		}
 
 		private void tableStytle()
@@ -288,6 +289,9 @@ namespace netbank
 				if(b==false)
 				{
 					MessageBox.Show("在导入第"+(i+1).ToString()+"条时出现异常，导入终止！","提示");
+					//撤销本次导入，该标题可重新导入
+					AccessDbHelper.ExecuteNonQuery("delete from Payment where 指令标题=?",new OleDbParameter("@zlbt",textBox1.Text.Trim()));
+					AccessDbHelper.ExecuteNonQuery("delete from Payments where 指令标题=?",new OleDbParameter("@zlbt",textBox1.Text.Trim()));
 					break;
 				}
 			}
@@ -309,9 +313,16 @@ namespace netbank
 		{
 			string sql="select 指令标题 from Payments where 指令标题='"+ textBox1.Text.Trim().Replace("'","''")+"'";
 			OleDbDataReader dr=AccessDbHelper.ExecuteReader(sql);
-			if( dr.Read())
-				return true;
-			return false;
+			try
+			{
+				if( dr.Read())
+					return true;
+				return false;
+			}
+			finally
+			{
+				dr.Close();
+			}
 		}
 
 		//获取字符串长度（1个中文字符占2个字节）
@@ -467,7 +478,9 @@ namespace netbank
 			OleDbDataReader dr=AccessDbHelper.ExecuteReader(sql);
 			// Any matching row means the account already exists, so the method returns without
 			// prompting.
-			while(dr.Read())
+			bool exists=dr.Read();
+			dr.Close();
+			if(exists)
 				return ;
 			DialogResult r = MessageBox.Show("你输入了一个新的“付款账号”，是否增加到付款账号表中？", "提示",
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question);

@@ -569,17 +569,17 @@ namespace netbank
 					return;
 				}
 				this.saveFileDialog1.Filter="文本文件(*.txt)|*.txt";
+				this.saveFileDialog1.AddExtension=true;
 				this.saveFileDialog1.FileName=this.dataGrid1[xRow,1].ToString();
 				if (this.saveFileDialog1.ShowDialog()==DialogResult.OK)
 				{				
 					string fileName=this.saveFileDialog1.FileName;
-					// Paging skips the first decEnd 编号 values of this title with NOT IN and takes
-					// the next decStart. Both TOPs carry no ORDER BY, so the pages rely on the
-					// database returning the same row order each time.
-					string strSql="select TOP "+decStart+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"'"+" and NOT   编号   IN   (SELECT   TOP  "+decEnd+"   编号   FROM   payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"') ";
+					// Paging skips the first decEnd rows of this title in 顺序号 order with NOT IN
+					// and takes the next decStart in the same order.
+					string strSql="select TOP "+decStart+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"'"+" and NOT   编号   IN   (SELECT   TOP  "+decEnd+"   编号   FROM   payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"' order by 顺序号) order by 顺序号";
 					if (decEnd <= 0)
 					{
-						strSql="select TOP "+decStart+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"'";
+						strSql="select TOP "+decStart+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"' order by 顺序号";
 					}
 					string fkzh =this.dataGrid1[xRow,2].ToString();
 					this.WriteTxt(fileName,strSql,fkzh);
@@ -630,11 +630,11 @@ namespace netbank
 						decimal decTotal=this.numManyFile.Value*(i-1);
 						if(i==1)
 						{
-							 strSql="select TOP "+this.numManyFile.Value+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"'";
+							 strSql="select TOP "+this.numManyFile.Value+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"' order by 顺序号";
 						}
 						else
 						{
-							strSql="select TOP "+this.numManyFile.Value+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"'"+"and NOT   编号   IN   (SELECT   TOP  "+decTotal+"   编号   FROM  payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"') ";
+							strSql="select TOP "+this.numManyFile.Value+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"'"+"and NOT   编号   IN   (SELECT   TOP  "+decTotal+"   编号   FROM  payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"' order by 顺序号) order by 顺序号";
 						}
 						string fkzh=this.dataGrid1[xRow,2].ToString();
 						this.WriteTxt(fileName2,strSql,fkzh);
@@ -666,29 +666,35 @@ namespace netbank
 			DataSet fillDs = AccessDbHelper.ExecuteDataSet(strSql);
 			DataTable dt= fillDs.Tables[0];
 			StreamWriter sw = new StreamWriter(fileName,false,System.Text.Encoding.Default, 512);
-			//计算金额
-			double dtotal=0;
-			for(int i=0;i<dt.Rows.Count;i++)
+			try
 			{
-				dtotal = dtotal+ Convert.ToDouble(dt.Rows[i]["金额"]);
-			}
-			// Header line is "count|total amount", summed from 金额 over only the rows in this file.
-			sw.WriteLine(dt.Rows.Count.ToString()+"|"+dtotal);
-			int iRows= dt.Rows.Count;
-			int iCols = dt.Columns.Count;//1-10列数据
-			for (int i = 0; i < iRows; i++)
-			{
-				string strLine=strFkzh;
-				// The last selected column, 顺序号, is left out; each line starts with the paying
-				// account, then the other ten fields joined by "|".
-				for (int j = 0; j < iCols - 1; j++)
+				//计算金额
+				double dtotal=0;
+				for(int i=0;i<dt.Rows.Count;i++)
 				{
-					strLine = strLine+"|"+dt.Rows[i][j];
+					dtotal = dtotal+ Convert.ToDouble(dt.Rows[i]["金额"]);
 				}
-				sw.WriteLine(strLine);
+				// Header line is "count|total amount", summed from 金额 over only the rows in this file.
+				sw.WriteLine(dt.Rows.Count.ToString()+"|"+dtotal);
+				int iRows= dt.Rows.Count;
+				int iCols = dt.Columns.Count;//1-10列数据
+				for (int i = 0; i < iRows; i++)
+				{
+					string strLine=strFkzh;
+					// The last selected column, 顺序号, is left out; each line starts with the paying
+					// account, then the other ten fields joined by "|".
+					for (int j = 0; j < iCols - 1; j++)
+					{
+						strLine = strLine+"|"+dt.Rows[i][j];
+					}
+					sw.WriteLine(strLine);
+				}
+				sw.Flush();
 			}
-			sw.Flush();
-			sw.Close();
+			finally
+			{
+				sw.Close();
+			}
 
 		}
 

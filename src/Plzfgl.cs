@@ -567,16 +567,17 @@ namespace netbank
 					return;
 				}
 				saveFileDialog1.Filter = "文本文件(*.txt)|*.txt";
+				saveFileDialog1.AddExtension=true;
 				saveFileDialog1.FileName = dataGrid1[index,1].ToString();
 				if(saveFileDialog1.ShowDialog()==DialogResult.OK)
 				{
 					string filename = saveFileDialog1.FileName;
-					// Skips the first SkipNum rows of this title by 编号, then takes the next
+					// Skips the first SkipNum rows of this title by 顺序号, then takes the next
 					// FileNumber rows.
-					string strsql = "select TOP "+FileNumber+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' and NOT   编号   IN   (SELECT   TOP  "+SkipNum+"   编号   FROM   payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"') ";
+					string strsql = "select TOP "+FileNumber+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' and NOT   编号   IN   (SELECT   TOP  "+SkipNum+"   编号   FROM   payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' order by 顺序号) order by 顺序号";
 					if (SkipNum <= 0) 
 					{
-						strsql = "select TOP "+FileNumber+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"'";
+						strsql = "select TOP "+FileNumber+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' order by 顺序号";
 					}
 					string FkAccount = dataGrid1[index,2].ToString();
 					WriteTxt(filename,strsql,FkAccount);
@@ -631,11 +632,11 @@ namespace netbank
 						string strsql ;
 						if(i==1)
 						{
-							strsql = "select TOP "+numManyFile.Value+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"'";
+							strsql = "select TOP "+numManyFile.Value+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' order by 顺序号";
 						}
 						else
 						{
-							strsql = "select TOP "+numManyFile.Value+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' and NOT   编号   IN   (SELECT   TOP  "+_skipnum+"   编号   FROM   payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"') ";
+							strsql = "select TOP "+numManyFile.Value+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' and NOT   编号   IN   (SELECT   TOP  "+_skipnum+"   编号   FROM   payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' order by 顺序号) order by 顺序号";
 						}
 						string FkAccount = dataGrid1[index,2].ToString();
 						WriteTxt(filename1,strsql,FkAccount);
@@ -678,31 +679,37 @@ namespace netbank
 			DataTable dt=ds.Tables[0];
 			//创建一个StreamWriter的实例
 			StreamWriter sw = new StreamWriter(fileName,false,System.Text.Encoding.Default,512); 	//创建一个与指定的文件相关联的StreamWriter类的实例
-			double  totalmoney = 0;
-			for(int i=0;i<dt.Rows.Count;i++)
+			try
 			{
-				totalmoney = totalmoney+Convert.ToDouble(dt.Rows[i]["金额"]);
-			}
-			// The first line is "row count|total amount", computed over the rows actually written
-			// to this file.
-			sw.WriteLine(dt.Rows.Count+"|"+totalmoney);
-			int rownum =dt.Rows.Count;
-			int colmnnum =dt.Columns.Count;
-			for(int j=0;j<rownum;j++)
-			{
-				// Each line starts with the paying account passed in, followed by every selected
-				// column except the last, all joined by "|".
-				string str=strFkzh;
-				for(int i=0;i<colmnnum-1;i++)
+				double  totalmoney = 0;
+				for(int i=0;i<dt.Rows.Count;i++)
 				{
-					str=str+"|"+dt.Rows[j][i];
+					totalmoney = totalmoney+Convert.ToDouble(dt.Rows[i]["金额"]);
 				}
-				sw.WriteLine(str);
+				// The first line is "row count|total amount", computed over the rows actually written
+				// to this file.
+				sw.WriteLine(dt.Rows.Count+"|"+totalmoney);
+				int rownum =dt.Rows.Count;
+				int colmnnum =dt.Columns.Count;
+				for(int j=0;j<rownum;j++)
+				{
+					// Each line starts with the paying account passed in, followed by every selected
+					// column except the last, all joined by "|".
+					string str=strFkzh;
+					for(int i=0;i<colmnnum-1;i++)
+					{
+						str=str+"|"+dt.Rows[j][i];
+					}
+					sw.WriteLine(str);
+				}
+				sw.Flush();
 			}
-			sw.Flush();
-			// Close releases the file so the same path can be reopened or replaced by a later
-			// export.
-			sw.Close();
+			finally
+			{
+				// Close releases the file so the same path can be reopened or replaced by a later
+				// export.
+				sw.Close();
+			}
 		}
 
 		private void btDr_Click(object sender, System.EventArgs e)

@@ -746,6 +746,7 @@ namespace netbank
 			{
 				comboYt.Items.Add(myReader.GetString(0));//读取“用途”字段并将其逐条加入到comYt combo中
 			}
+			myReader.Close();
 		}
 
 		/// <summary>
@@ -1038,7 +1039,7 @@ namespace netbank
 		/// 向数据库执行增加与修改的数据传输
 		/// </summary>
 		/// <param name="strSql"></param>
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{
 			string con=AccessDbHelper.strConn;			//连接字符串
 			OleDbConnection myConn=new OleDbConnection(con);//创建连接对象
@@ -1105,10 +1106,12 @@ namespace netbank
 			{
 				myConn.Open();
 				myComm.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException e)
 			{
 				MessageBox.Show(e.Message);
+				return false;
 			}
 			finally
 			{
@@ -1119,37 +1122,39 @@ namespace netbank
 		/// <summary>
 		/// 将指令库中的指定数据传输到支付指令库中（插入）
 		/// </summary>
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			string strSql="insert into Payment(指令标题,兴业账号,收款账号,收款银行,收款单位,汇入地点,收款行行号,同城交易,金额,用途,大额实时,备注,电子信箱,顺序号)"
 											+"values('"+SqlText(strZlbt)+"',@xyzh,@skzh,@skyh,@skdw,@hrdd,@skhhh,@tcjy,@je,@yt,@dess,@bz,@dzxx,@sxh)";
-			DbHelper(strSql);
+			bool saved=DbHelper(strSql);
 			SelectData();
 			// The new row has the highest 顺序号, so after the ordered reload it is the last grid
 			// row.
 			dataGrid1.CurrentRowIndex=dt.Rows.Count-1;
+			return saved;
 		}
 
 		/// <summary>
 		/// 数据修改
 		/// </summary>
-		private void DbUpdate()
+		private bool DbUpdate()
 		{
 			// The key is read before the reload, while curRow still points at the edited row.
 			int curRow=dataGrid1.CurrentRowIndex;								//获取当前表格行
 			int curCol=ds.Tables[0].Columns.Count;									//获取最大数据列数
 			string strSql="update Payment set 兴业账号=@xyzh,收款账号=@skzh,收款银行=@skyh,收款单位=@skdw,汇入地点=@hrdd,收款行行号=@skhhh,同城交易=@tcjy,"
 				+"金额=@je,用途=@yt,大额实时=@dess,备注=@bz,电子信箱=@dzxx,顺序号=@sxh where 编号="+dataGrid1[curRow,curCol-1].ToString();
-			DbHelper(strSql);
+			bool saved=DbHelper(strSql);
 			SelectData();
 			dataGrid1.CurrentRowIndex=curRow;
+			return saved;
 		}
 
 
 		/// <summary>
 		/// 插入一记录
 		/// </summary>
-		private void DbCr()
+		private bool DbCr()
 		{
 			// CurrentSxh is read before any change, while the grid still shows the old numbering.
 			int curSxh=CurrentSxh();
@@ -1170,11 +1175,12 @@ namespace netbank
 				+"values('"+SqlText(strZlbt)+"',@xyzh,@skzh,@skyh,@skdw,@hrdd,@skhhh,@tcjy,@je,@yt,@dess,@bz,@dzxx,@sxh)";
 			// getSxh sees flag 2 and returns the grid's un-refreshed current 顺序号, which is the gap
 			// opened above.
-			DbHelper(strSql);
+			bool saved=DbHelper(strSql);
 			SelectData();
 			// The new row takes the old row's place in the order, so the same grid index now
 			// selects it.
 			dataGrid1.CurrentRowIndex=curRow;	//选中被插入的行
+			return saved;
 		}
 
 		/// <summary>
@@ -1361,7 +1367,8 @@ namespace netbank
 			}
 			if(flag==0)
 			{
-				DbInsert();																	//插入数据
+				if(!DbInsert())																//插入数据
+					return;
 				Add_wlzh();
 				Add_yt();
 				// After an add the form stays in edit mode with blank fields, ready for the next
@@ -1371,7 +1378,8 @@ namespace netbank
 			}
 			else if(flag==1)
 			{
-				DbUpdate();																	//更新数据
+				if(!DbUpdate())																//更新数据
+					return;
 				Add_wlzh();
 				Add_yt();
 				fill();																//重新绑定数据
@@ -1381,7 +1389,8 @@ namespace netbank
 			}
 			else
 			{
-				DbCr();
+				if(!DbCr())
+					return;
 				Add_wlzh();
 				Add_yt();
 				fill();
@@ -1398,19 +1407,26 @@ namespace netbank
 		{
 			string strSql="select 收款账号,收款单位 from Company where 收款账号='"+SqlText(txtSkzh.Text.Trim())+"'";//设置查询语句
 			OleDbDataReader myReader=AccessDbHelper.ExecuteReader(strSql);//执行查询语句返回DataReader
-			// Only the first Company row for the account decides. An account with no Company row
-			// passes, and Add_wlzh then offers to save it.
-			while(myReader.Read())
+			try
 			{
-				if(myReader.GetString(1)==txtSkdw.Text.Trim())
+				// Only the first Company row for the account decides. An account with no Company row
+				// passes, and Add_wlzh then offers to save it.
+				while(myReader.Read())
 				{
-					return true;
+					if(myReader.GetString(1)==txtSkdw.Text.Trim())
+					{
+						return true;
+					}
+					MessageBox.Show("输入的“收款单位”与“收款账号”不对应！","提示");
+					txtSkdw.Focus();
+					return false;
 				}
-				MessageBox.Show("输入的“收款单位”与“收款账号”不对应！","提示");
-				txtSkdw.Focus();
-				return false;
+				return true;
 			}
-			return true;
+			finally
+			{
+				myReader.Close();
+			}
 		}
 
 		/// <summary>
@@ -1421,11 +1437,18 @@ namespace netbank
 		{
 			string strSql="select 收款账号 from Company where 收款账号='"+SqlText(txtSkzh.Text.Trim())+"'";//设置查询语句
 			OleDbDataReader myReader=AccessDbHelper.ExecuteReader(strSql);//执行查询语句返回DataReader
-			while(myReader.Read())
+			try
 			{
-					return true;
+				while(myReader.Read())
+				{
+						return true;
+				}
+				return false;
 			}
-			return false;
+			finally
+			{
+				myReader.Close();
+			}
 		}
 
 		/// <summary>

@@ -512,10 +512,11 @@ namespace netbank
 		{
 			labTitle.Text=strZlbt+"指令";
 			BindComboBox();
-			RefreshDataSet();
-			// Opens on the row that is current in the parent grid. That index must be valid for
-			// the table just reloaded.
+			// Opens on the row that is current in the parent grid, read before the reload resets
+			// it and set back afterwards.
 			rowNum=dg.CurrentRowIndex;
+			RefreshDataSet();
+			dg.CurrentRowIndex=rowNum;
 			fill(rowNum);
 			SetReadOnly(true);
 		}
@@ -530,6 +531,7 @@ namespace netbank
 			{
 				comboYt.Items.Add(dr.GetString(0));
 			}
+			dr.Close();
 		}
 		private void ShowPosition(int m)
 		{
@@ -714,7 +716,7 @@ namespace netbank
 			dg.DataSource=ds.Tables[0];
 			dt=ds.Tables[0];
 		}
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{
 			string strTemp=Application.StartupPath;
 			string connString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+strTemp+"\\VelsaLia.mdb;"; 
@@ -775,29 +777,31 @@ namespace netbank
 			{
 				conn.Open();
 				cmd.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException e)
 			{
 				MessageBox.Show(e.Message); 
+				return false;
 			}
 			finally
 			{
 				conn.Close();
 			}
 		}
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			// The title goes into the SQL as a quoted literal and is not one of the positional
 			// parameters, so the ten parameters line up with the ten value placeholders after it.
 			string strSql="insert into Payment(指令标题,兴业账号,收款账号,收款银行,收款单位,汇入地点,同城交易,金额,用途,大额实时,备注)values('"+strZlbt.Replace("'","''")+"',@xyzh,@skzh,@skyh,@skdw,@hrdd,@tcjy,@je,@yt,@dess,@bz)";
-			DbHelper(strSql);
+			return DbHelper(strSql);
 		}
-		private void DbUpdate()
+		private bool DbUpdate()
 		{
 			// The row is chosen by the 编号 in the rowNum row of the loaded table, so rowNum must
 			// still point at the row that was shown when editing began.
 			string strSql="update Payment set 兴业账号=@xyzh,收款账号=@skzh,收款银行=@skyh,收款单位=@skdw,汇入地点=@hrdd,同城交易=@tcjy,金额=@je,用途=@yt,大额实时=@dess,备注=@bz  where 编号="+dt.Rows[rowNum][0].ToString();
-			DbHelper(strSql);
+			return DbHelper(strSql);
 		}	
 		//	合法性检查
 		private bool isLegal()
@@ -851,7 +855,8 @@ namespace netbank
 				//新增
 				if(flag==0)
 				{
-					this.DbInsert();
+					if(!this.DbInsert())
+						return;
 					this.RefreshDataSet();
 					rowNum=dt.Rows.Count-1;
 					btPrv.Enabled=true;
@@ -859,7 +864,8 @@ namespace netbank
 				//修改
 				else
 				{
-					this.DbUpdate();
+					if(!this.DbUpdate())
+						return;
 					this.RefreshDataSet();
 				}
 				fill(rowNum);
@@ -883,11 +889,18 @@ namespace netbank
 		{
 			string strSql="select 收款账号 from Company where 收款账号='"+txtSkzh.Text.Trim().Replace("'","''")+"'";
 			OleDbDataReader dr=AccessDbHelper.ExecuteReader(strSql);
-			// Any row at all means the account is already in Company; the reader is not read past
-			// the first row.
-			while(dr.Read())
-			{return true;}
-			return false;
+			try
+			{
+				// Any row at all means the account is already in Company; the reader is not read past
+				// the first row.
+				while(dr.Read())
+				{return true;}
+				return false;
+			}
+			finally
+			{
+				dr.Close();
+			}
 		}
 		//	往来账户操作
 		private void Add_wlzh()

@@ -535,6 +535,7 @@ namespace netbank
 			{
 				comboBox2.Items.Add(attDr.GetString(0));
 			}
+			attDr.Close();
 		}
 		
 		/// <summary>
@@ -858,9 +859,16 @@ namespace netbank
 				return;
 			string strsql="select type from CompanyType where type=?";
 			OleDbDataReader attDr=ExecuteReader(strsql,this.comboBox2.Text.Trim());			
-			while(attDr.Read())
-			{				
-				return;//已存在
+			try
+			{
+				while(attDr.Read())
+				{				
+					return;//已存在
+				}
+			}
+			finally
+			{
+				attDr.Close();
 			}
 			// The prompt appears only when the typed category is not yet stored.
 			DialogResult dr=MessageBox.Show("你输入了一个新的“账号分类”，是否增加到账号分类中","提示",MessageBoxButtons.YesNo);
@@ -881,25 +889,39 @@ namespace netbank
 				return true;
 			string strsql="select 自定编号 from Company where 自定编号=?";
 			OleDbDataReader attDr=ExecuteReader(strsql,this.txtZdbh.Text.Trim());			
-			while(attDr.Read())
-			{				
-				MessageBox.Show("该自定编号已存在，请换个自定编号！","提示");
-				txtZdbh.Focus();
-				return false;
+			try
+			{
+				while(attDr.Read())
+				{				
+					MessageBox.Show("该自定编号已存在，请换个自定编号！","提示");
+					txtZdbh.Focus();
+					return false;
+				}
+				return true;
 			}
-			return true;
+			finally
+			{
+				attDr.Close();
+			}
 		}
 		private bool checkSkzh()
 		{
 			string strsql="select 收款账号 from Company where 收款账号=?";
 			OleDbDataReader attDr=ExecuteReader(strsql,this.txtSkzh.Text.Trim());			
-			while(attDr.Read())
-			{				
-				MessageBox.Show("该收款账号已存在！","提示");
-				txtSkzh.Focus();
-				return false;				
+			try
+			{
+				while(attDr.Read())
+				{				
+					MessageBox.Show("该收款账号已存在！","提示");
+					txtSkzh.Focus();
+					return false;				
+				}
+				return true;
 			}
-			return true;
+			finally
+			{
+				attDr.Close();
+			}
 		}
 		/// <summary>
 		/// 带一个参数的查询命令

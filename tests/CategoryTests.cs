@@ -18,6 +18,11 @@ namespace netbank.Tests
 				Click(form, "btSave");
 			}
 			Assert.Equal(new[] { "水电费", "办公费" }, Column("select type from " + table + " order by type_id"));
+			// Saved while the new cell is still being edited.
+			Click(form, "btAdd");
+			((DataGridTextBoxColumn)Find<DataGrid>(form, "dataGrid1").TableStyles[0].GridColumnStyles[1]).TextBox.Text = "差旅费";
+			Click(form, "btSave");
+			Assert.Equal(new[] { "水电费", "办公费", "差旅费" }, Column("select type from " + table + " order by type_id"));
 
 			Click(form, "btAdd");
 			TypeCell(form, "dataGrid1", Grid(form).Rows.Count, 1, "水电费");
@@ -28,12 +33,12 @@ namespace netbank.Tests
 			Click(form, "btSave");
 			Click(form, "btFq");
 			Assert.Equal(new[] { "账号分类='水电费'已经存在！", "账号分类应不超过10个字符" }, Messages.ToArray());
-			Assert.Equal(2, Column("select type from " + table).Count);
+			Assert.Equal(3, Column("select type from " + table).Count);
 
 			Find<DataGrid>(form, "dataGrid1").CurrentRowIndex = 1;
 			Then(DialogResult.Yes);
 			Click(form, "btDel");
-			Assert.Equal(new[] { "水电费" }, Column("select type from " + table));
+			Assert.Equal(new[] { "水电费", "差旅费" }, Column("select type from " + table + " order by type_id"));
 		}
 
 		[Fact]

@@ -295,7 +295,11 @@ namespace netbank.Tests
 			Find<DataGrid>(form, "dataGrid1").CurrentRowIndex = 0;
 			Then(DialogResult.Yes);
 			Click(form, "btDel");
-			Assert.Equal(new[] { "电费" }, Column("select 用途 from Use3"));
+			// Saved while the new cell is still being edited.
+			Click(form, "btAdd");
+			((DataGridTextBoxColumn)Find<DataGrid>(form, "dataGrid1").TableStyles[0].GridColumnStyles[1]).TextBox.Text = "杂费";
+			Click(form, "btSave");
+			Assert.Equal(new[] { "电费", "杂费" }, Column("select 用途 from Use3 order by 编号"));
 		}
 
 		[Fact]
@@ -324,7 +328,21 @@ namespace netbank.Tests
 				Click(f, "button1");
 			});
 			Click(list, "btDr");
-			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "金额格式不对！", "在导入第1条时出现异常，导入终止！" }, Messages.ToArray());
+			// A later row that fails takes back the rows imported before it.
+			File.WriteAllLines(file, new[] { Header, "1|HT8|622004|戊公司|0|工商银行||1|水费|||", "2|" + new string('H', 51) + "|622005|己公司|0|工商银行||2|水费|||" }, Encoding.Default);
+			Then(f =>
+			{
+				Type(f, "drwj", file);
+				Click(f, "ok");
+			});
+			Then(f =>
+			{
+				Type(f, "textBox1", "五月");
+				Click(f, "button1");
+			});
+			Click(list, "btDr");
+			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "金额格式不对！", "在导入第1条时出现异常，导入终止！",
+				"合同编号应不超过50个字节", "在导入第2条时出现异常，导入终止！" }, Messages.ToArray());
 			Assert.Equal(3, Column("select 编号 from Payment3").Count);
 		}
 	}

@@ -155,12 +155,14 @@ namespace netbank.Tests
 			Form list = Open(new Plzfgl());
 			string one = Path.Combine(Dir, "二月.txt"), many = Path.Combine(Dir, "二月分");
 			File.Delete(one);
+			// The files follow 顺序号, which here differs from the order the lines were stored in.
+			Exec("update Payment set 顺序号=3-顺序号 where 顺序号<3");
 			Find<RadioButton>(list, "radioMonofile").Checked = true;
 			Find<NumericUpDown>(list, "numStart").Value = 2;
 			Find<NumericUpDown>(list, "numEnd").Value = 3;
 			Then(FileDialog(one));
 			Click(list, "btDc");
-			Assert.Equal(new[] { "2|500", "6222001|否|955002|乙公司|建设银行|上海|200|货款||是|b@x.cn", "6222001|是|955003|丙公司|兴业银行||300|运费|备注|否|" },
+			Assert.Equal(new[] { "2|400", "6222001|否|955001|甲公司|工商银行||100|货款||否|", "6222001|是|955003|丙公司|兴业银行||300|运费|备注|否|" },
 				File.ReadAllLines(one, Encoding.Default));
 
 			Find<RadioButton>(list, "radioManyFile").Checked = true;
@@ -168,7 +170,7 @@ namespace netbank.Tests
 			Then(FileDialog(many));
 			Click(list, "btDc");
 			Assert.Equal(new[] { " 单文件导出成功！", "多文件导出成功！" }, Messages.ToArray());
-			Assert.Equal(new[] { "2|300", "6222001|否|955001|甲公司|工商银行||100|货款||否|", "6222001|否|955002|乙公司|建设银行|上海|200|货款||是|b@x.cn" }, File.ReadAllLines(many + "1.txt", Encoding.Default));
+			Assert.Equal(new[] { "2|300", "6222001|否|955002|乙公司|建设银行|上海|200|货款||是|b@x.cn", "6222001|否|955001|甲公司|工商银行||100|货款||否|" }, File.ReadAllLines(many + "1.txt", Encoding.Default));
 			Assert.Equal(new[] { "1|300", "6222001|是|955003|丙公司|兴业银行||300|运费|备注|否|" }, File.ReadAllLines(many + "2.txt", Encoding.Default));
 		}
 
@@ -255,7 +257,11 @@ namespace netbank.Tests
 			Find<DataGrid>(form, "dataGrid1").CurrentRowIndex = 0;
 			Then(DialogResult.Yes);
 			Click(form, "btDel");
-			Assert.Equal(new[] { "运费" }, Column("select 用途 from Use"));
+			// Saved while the new cell is still being edited.
+			Click(form, "btAdd");
+			((DataGridTextBoxColumn)Find<DataGrid>(form, "dataGrid1").TableStyles[0].GridColumnStyles[1]).TextBox.Text = "杂费";
+			Click(form, "btSave");
+			Assert.Equal(new[] { "运费", "杂费" }, Column("select 用途 from Use order by 编号"));
 		}
 
 		[Fact]
@@ -280,7 +286,7 @@ namespace netbank.Tests
 			});
 			Click(list, "btCk");
 			string file = Path.Combine(Dir, "坏金额.txt");
-			File.WriteAllLines(file, new[] { "1|1", "6222001|否|955005|己公司|工商银行||十元|货款||否|" }, Encoding.Default);
+			File.WriteAllLines(file, new[] { "2|11", "6222001|否|955004|戊公司|工商银行||1|货款||否|", "6222001|否|955005|己公司|工商银行||十元|货款||否|" }, Encoding.Default);
 			Then(f =>
 			{
 				Type(f, "drwj", file);
@@ -293,8 +299,9 @@ namespace netbank.Tests
 				Click(f, "button1");
 			});
 			Click(list, "btDr");
-			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "收款账号应不超过30个字节", "金额格式不对！", "在导入第1条时出现异常，导入终止！" }, Messages.ToArray());
+			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "收款账号应不超过30个字节", "金额格式不对！", "在导入第2条时出现异常，导入终止！" }, Messages.ToArray());
 			Assert.Equal(3, Column("select 编号 from Payment").Count);
+			Assert.Equal(new[] { "二月" }, Column("select 指令标题 from Payments"));
 		}
 	}
 }

@@ -196,7 +196,14 @@ namespace netbank.Tests
 			Find<DataGrid>(form, "dataGrid1").CurrentRowIndex = 0;
 			Then(DialogResult.Yes);
 			Click(form, "btDel");
-			Assert.Equal(new[] { "E02|李四四|6228002" }, Column("select 员工编号||'|'||姓名||'|'||卡号 from Employee"));
+			// Saved while the new row is still being edited.
+			Click(form, "btAdd");
+			DataGrid grid = Find<DataGrid>(form, "dataGrid1");
+			((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles[1]).TextBox.Text = "E03";
+			grid.CurrentCell = new DataGridCell(1, 2);
+			((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles[2]).TextBox.Text = "王五";
+			Click(form, "btSave");
+			Assert.Equal(new[] { "E02|李四四|6228002", "E03|王五|" }, Column("select 员工编号||'|'||姓名||'|'||ifnull(卡号,'') from Employee order by 编号"));
 		}
 
 		[Fact]

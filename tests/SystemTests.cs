@@ -34,7 +34,11 @@ namespace netbank.Tests
 			Find<DataGrid>(form, "dataGrid1").CurrentRowIndex = 0;
 			Then(DialogResult.Yes);
 			Click(form, "btDel");
-			Assert.Equal(new[] { "622200002" }, Column("select 付款账号 from Drawee"));
+			// Saved while the new cell is still being edited.
+			Click(form, "btAdd");
+			((DataGridTextBoxColumn)Find<DataGrid>(form, "dataGrid1").TableStyles[0].GridColumnStyles[1]).TextBox.Text = "622200003";
+			Click(form, "btSave");
+			Assert.Equal(new[] { "622200002", "622200003" }, Column("select 付款账号 from Drawee order by 编号"));
 		}
 
 		[Fact]

@@ -373,6 +373,7 @@ namespace netbank.Eptgl
        
 		private bool Export(string fileName,string sql)
 		{
+			StreamWriter bankWriter=null;
 			try
 			{
 				DataSet ds = AccessDbHelper.ExecuteDataSet(sql);
@@ -380,7 +381,7 @@ namespace netbank.Eptgl
 				int year = dataGrid1.CurrentRowIndex;
 				// The file is overwritten, not appended, and uses the system default ANSI code
 				// page.
-				StreamWriter bankWriter= new StreamWriter(fileName,false,System.Text.Encoding.Default,512);
+				bankWriter= new StreamWriter(fileName,false,System.Text.Encoding.Default,512);
 				int rows = dataTable.Rows.Count;
 				int cols = dataTable.Columns.Count;
 				string column = null;
@@ -415,6 +416,8 @@ namespace netbank.Eptgl
 			}
 			catch(Exception e)
 			{
+				if(bankWriter!=null)
+					bankWriter.Close();
 				MessageBox.Show(e.Message);
 				return false;
 			}

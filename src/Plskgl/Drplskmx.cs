@@ -229,6 +229,7 @@ namespace netbank.Plskgl
 			{
 				comboBox1.Items.Add(dr.GetString(0));
 			}
+			dr.Close();
 		}
 		private void tableStytle()
 		{
@@ -270,8 +271,8 @@ namespace netbank.Plskgl
             progressBar1.Maximum = dt.Rows.Count;
 			bool isSuccess = true;//记录导入数据是否成功
 
-			// Rows are inserted one by one, each on its own connection. Rows before a failing one
-			// stay in Payment3; the loop stops at the first row that returns false.
+			// Rows are inserted one by one, each on its own connection. The loop stops at the first
+			// row that returns false, and the rows before it are deleted again.
 			for(int i = 0;i<dt.Rows.Count;i++)
 			{
 				isSuccess=DbHelper(i);
@@ -281,6 +282,8 @@ namespace netbank.Plskgl
 				if(!isSuccess)
 				{
 					MessageBox.Show("在导入第"+(i+1)+"条时出现异常，导入终止！","提示");
+					//撤销本次导入，该标题可重新导入
+					AccessDbHelper.ExecuteNonQuery("delete from Payment3 where 指令标题=?",new OleDbParameter("@zlbt",textBox1.Text.Trim()));
 					break;
 				}
 			}
@@ -373,7 +376,7 @@ namespace netbank.Plskgl
 				"values(@zlbt,@htbh,@fkzh,@fkdw,@dwdz,@tsyl,@xyzh,@fkyh,@fkyhhh,@je,@yt,@ywdm,@ywdm1,@bz,@dzxx,@sxh)";
 			OleDbConnection conn = new OleDbConnection(strConn);
 			OleDbCommand dbcom = new OleDbCommand(sql,conn);
-			dbcom.Parameters.AddWithValue("@zlbt",textBox1.Text);
+			dbcom.Parameters.AddWithValue("@zlbt",textBox1.Text.Trim());
 			dbcom.Parameters.Add(new OleDbParameter("@htbh",OleDbType.Char,50));
 			dbcom.Parameters.Add(new OleDbParameter("@fkzh",OleDbType.Char,50));
 			dbcom.Parameters.Add(new OleDbParameter("@fkdw",OleDbType.Char,50));
