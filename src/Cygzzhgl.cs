@@ -299,8 +299,8 @@ namespace netbank
             if (dr == DialogResult.Yes)
             {
                 int i = dataGrid1.CurrentRowIndex;
-                string str = "delete from Employee where 员工编号=?";
-                AccessDbHelper.ExecuteNonQuery(str, new OleDbParameter("@ygbh", dataGrid1[i, 1].ToString()));
+                string str = "delete from Employee where 编号=?";
+                AccessDbHelper.ExecuteNonQuery(str, new OleDbParameter("@bh", dataGrid1[i, 0]));
                 SelectData();
                 if (i > 0) i--;
                 dataGrid1.CurrentRowIndex = i;

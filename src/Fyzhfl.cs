@@ -306,12 +306,11 @@ namespace netbank
 			if(dr==DialogResult.Yes)
 			{
 				int index=dataGrid1.CurrentRowIndex;
-				// Deletes by category text, not type_id, so every row with that text goes. The
-				// save check keeps the text unique.
-				string sql = "delete from CompanyType2 where type=?";
+				// Deletes by type_id, so a row whose text differs only in letter case stays.
+				string sql = "delete from CompanyType2 where type_id=?";
 				OleDbConnection conn = new OleDbConnection(AccessDbHelper.strConn);
 				OleDbCommand cmd = new OleDbCommand(sql,conn);
-				cmd.Parameters.Add(new OleDbParameter("@type",dataGrid1[index,1].ToString()));
+				cmd.Parameters.Add(new OleDbParameter("@type_id",dataGrid1[index,0]));
 				try
 				{
 					conn.Open();

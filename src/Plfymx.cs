@@ -852,7 +852,7 @@ namespace netbank
 				// Parsing first and formatting with "c" gives the same currency text that
 				// txtJe_Leave produces, which isLegal relies on when it strips the first
 				// character.
-				txtJe.Text=String.Format("{0:c}",decimal.Parse(dr1["金额"].ToString()));
+				txtJe.Text=String.Format("{0:c}",decimal.Parse(dr1["金额"].ToString(),System.Globalization.NumberStyles.Any));
 
 				bool flag=false;
 				// The last item is left out of the search on purpose. A stored 用途 that matches no
@@ -989,7 +989,7 @@ namespace netbank
 		/// statements both use xyzh, skzh, skyh, skdw, skhhh, hrdd, tcjy, je, yt, dess, bz, dzxx,
 		/// sxh.
 		/// </summary>
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{
 			string conn=AccessDbHelper.strConn;
 			OleDbConnection cnn=new OleDbConnection(conn);
@@ -1063,28 +1063,31 @@ namespace netbank
 			{
 				cnn.Open();
 				cmd.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException ex)
 			{
 				MessageBox.Show(ex.Message);
+				return false;
 			}
 			finally
 			{
 				cnn.Close();
 			}
 		}
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			string strSql="insert into Payment2(指令标题,兴业账号,收款账号,收款银行,"+
 				"收款单位,收款行行号,汇入地点,同城交易,金额,用途,大额实时,备注,电子信箱,顺序号)"+
 				"values('"+sqlStr(strZlbt)+"',@xyzh,@skzh,@skyh,@skdw,@skhhh,@hrdd,@tcjy,"+
 				"@je,@yt,@dess,@bz,@dzxx,@sxh)";
-			DbHelper(strSql);
+			bool saved=DbHelper(strSql);
             // A new row gets the largest 顺序号, and the query orders by 顺序号, so after the refresh it
             // is the last grid row.
             SelectData(); dataGrid1.CurrentRowIndex = dt.Rows.Count - 1;
+			return saved;
 		}
-		private void DbUpdate()
+		private bool DbUpdate()
         {
 			int rowindex=dataGrid1.CurrentRowIndex;
 			int num=ds.Tables[0].Columns.Count;
@@ -1092,17 +1095,18 @@ namespace netbank
 				"=@skyh,收款单位=@skdw,收款行行号=@skhhh,汇入地点=@hrdd,同城交易=@tcjy,"+
 				"金额=@je,用途=@yt,大额实时=@dess,备注=@bz,电子信箱=@dzxx,顺序号=@sxh"+
 				" where 编号="+dataGrid1[rowindex,num-1].ToString();
-			DbHelper(strSql);
+			bool saved=DbHelper(strSql);
 			// The update keeps the row's own 顺序号 (getSxh with flag 1), so the row stays at the
 			// same index after the refresh.
 			SelectData();
 			dataGrid1.CurrentRowIndex=rowindex;
+			return saved;
 		}
 		/// <summary>
 		/// Inserts a row before the current one. For example, with the current 顺序号 3 and the
 		/// largest 5, the loop moves 5→6, 4→5 and 3→4, and the new row takes 3.
 		/// </summary>
-		private void DbCr()
+		private bool DbCr()
 		{
 			int flag=CurrentSxh();
 
@@ -1125,9 +1129,10 @@ namespace netbank
 				"@yt,@dess,@bz,@dzxx,@sxh)";
 			// The grid is not refreshed until after this insert. getSxh then still reads the old
 			// current 顺序号 from the grid, which is the number freed by the shift.
-			DbHelper(strSql1);
+			bool saved=DbHelper(strSql1);
 			SelectData();
 			dataGrid1.CurrentRowIndex=rowindex;
+			return saved;
 		}
 		/// <summary>
 		/// 获得本指令下的最大顺序
@@ -1312,7 +1317,8 @@ namespace netbank
 				return ;
 			if(flag==0)//增加
 			{
-				DbInsert();
+				if(!DbInsert())
+					return;
 				Add_wlzh();//在往来账户中增加新记录
 				// After an add the form stays in add mode and is cleared for the next entry.
 				// Modify and insert return to view mode.
@@ -1321,7 +1327,8 @@ namespace netbank
 			}
 			else if(flag==1)//修改
 			{
-				DbUpdate();
+				if(!DbUpdate())
+					return;
 				Add_wlzh();//在往来账户中增加新记录
 				fill();
 				txtZdbh.Clear();
@@ -1329,7 +1336,8 @@ namespace netbank
 			}
 			else//插入
 			{
-				DbCr();
+				if(!DbCr())
+					return;
 				Add_wlzh();//在往来账户中增加新记录
 				fill();
 				txtZdbh.Clear();
@@ -1344,20 +1352,27 @@ namespace netbank
 			string strsql="select 收款账号,收款单位 from Company2 where 收款"+
 				"账号='"+sqlStr(txtSkzh.Text.Trim())+"'";
 			OleDbDataReader dr=AccessDbHelper.ExecuteReader(strsql);
-			while(dr.Read())
+			try
 			{
-                if (dr.GetString(1) == txtSkdw.Text.Trim())
-                {
-                    return true;
-                }
-                else
-                {
-                    MessageBox.Show("输入的“收款人”与“收款账号”不对应！", "提示");
-					txtSkdw.Focus();
-					return false;
+				while(dr.Read())
+				{
+					if (dr.GetString(1) == txtSkdw.Text.Trim())
+					{
+						return true;
+					}
+					else
+					{
+						MessageBox.Show("输入的“收款人”与“收款账号”不对应！", "提示");
+						txtSkdw.Focus();
+						return false;
+					}
 				}
+				return true;
 			}
-            return true;
+			finally
+			{
+				dr.Close();
+			}
 		}
 		/// <summary>
 		/// 检验收款账户是否存在
@@ -1367,11 +1382,18 @@ namespace netbank
 			string strsql="select 收款账号 from Company2 where 收款"+
 				"账号='"+sqlStr(txtSkzh.Text.Trim())+"'";
 			OleDbDataReader dr=AccessDbHelper.ExecuteReader(strsql);
-			while(dr.Read())
+			try
 			{
-				return true;
+				while(dr.Read())
+				{
+					return true;
+				}
+				return false;
 			}
-			return false;
+			finally
+			{
+				dr.Close();
+			}
 		}
 		private void Add_wlzh()
 		{

@@ -520,10 +520,11 @@ namespace netbank
 		{
 			labTitle.Text=strZlbt+"指令";
 			BindComboBox();
-			RefreshDataSet();
 			// Start on the row the opener's grid has selected, so the dialog opens on the line the
-			// user was looking at.
+			// user was looking at. It is read before the reload resets it and set back afterwards.
 			rowNum=dg.CurrentRowIndex;
+			RefreshDataSet();
+			dg.CurrentRowIndex=rowNum;
 			fill(rowNum);
 
 			// The dialog opens read-only; Add or Modify unlock the fields.
@@ -539,6 +540,7 @@ namespace netbank
 			{
 				comboYt.Items.Add(dr.GetString(0));
 			}
+			dr.Close();
 		}
 
 		private void ShowPosition(int m)
@@ -751,7 +753,7 @@ namespace netbank
 			dt=ds.Tables[0];
 		}
 
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{
 			string strPath=Application.StartupPath;
 			string strCon="Provider=Microsoft.Jet.OLEDB.4.0;"+"Data Source="+strPath+"\\VelsaLia.mdb;";
@@ -817,10 +819,12 @@ namespace netbank
 			{
 				conn.Open();
 				cmd.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException e)
 			{
 				MessageBox.Show(e.Message);
+				return false;
 			}
 			finally
 			{
@@ -828,17 +832,17 @@ namespace netbank
 			}
 		}
 
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			string strSql="insert into Payment2(指令标题,兴业账号,收款账号,收款银行,收款单位,汇入地点,同城交易,金额,用途,大额实时,备注)" 
 						+"values('"+EscapeSql(strZlbt)+"',@xyzh,@skzh,@skyh,@skdw,@hrdd,@tcjy,@je,@yt,@dess,@bz)";
-			DbHelper(strSql);
+			return DbHelper(strSql);
 		}
-		private void DbUpdate()
+		private bool DbUpdate()
 		{			
 			string strSql="update Payment2 set 兴业账号=@xyzh,收款账号=@skzh,收款银行=@skyh,收款单位=@skdw,"
 				          +"汇入地点=@hrdd,同城交易=@tcjy,金额=@je,用途=@yt,大额实时=@dess,备注=@bz  where 编号="+dt.Rows[rowNum][0].ToString();			
-			DbHelper(strSql);
+			return DbHelper(strSql);
 		}
 
 		private bool isLegal()
@@ -892,7 +896,8 @@ namespace netbank
 			{
 				if(flag==0)
 				{
-					DbInsert();
+					if(!DbInsert())
+						return;
 					RefreshDataSet();
 					// After an insert the new line is taken to be the last row of the reloaded
 					// table.
@@ -902,7 +907,8 @@ namespace netbank
 				else
 					if(flag==1)
 				{
-					DbUpdate();
+					if(!DbUpdate())
+						return;
 					RefreshDataSet();
 				}
 				fill(rowNum);
@@ -921,12 +927,19 @@ namespace netbank
 		{
 			string strSql="select 收款账号 from Company2 where 收款账号='"+EscapeSql(txtSkzh.Text.Trim())+"'";
 			OleDbDataReader dr=AccessDbHelper.ExecuteReader(strSql);
-			// Any matching row means the payee account is already saved.
-			while(dr.Read())
+			try
 			{
-				return true;
+				// Any matching row means the payee account is already saved.
+				while(dr.Read())
+				{
+					return true;
+				}
+				return false;
 			}
-			return false;
+			finally
+			{
+				dr.Close();
+			}
 		}
 
 		private void Add_wlzh()

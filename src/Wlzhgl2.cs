@@ -536,6 +536,7 @@ namespace netbank
 			{			
 				comboBox2.Items.Add(dr.GetString(0));
 			}
+			dr.Close();
 		}
 		
 		private void ShowPosition(int m)
@@ -821,7 +822,7 @@ namespace netbank
 				// number skips its check, so several records may share an empty number.
 				if(!checkZdbh()) return;
 				if(!checkSkzh()) return;
-				DbInsert();
+				if(!DbInsert()) return;
 				RefreshDataSet();
 				// The new record is assumed to be last in the refreshed table, as the select has
 				// no ordering clause.
@@ -843,7 +844,7 @@ namespace netbank
 				{
 					if(!checkSkzh()) return;
 				}
-				DbUpdate();
+				if(!DbUpdate()) return;
 				RefreshDataSet();
 				EditModel(false);
 				Add_zhfl();
@@ -966,7 +967,7 @@ namespace netbank
 		/// OleDb binds parameters by position, not name, so these must be added in the order the
 		/// insert and update statements list them.
 		/// </summary>
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{
 			string connstr=AccessDbHelper.strConn;
 			OleDbConnection conn=new OleDbConnection(connstr);
@@ -993,10 +994,12 @@ namespace netbank
 			{
 				conn.Open();
 				sqlComm.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException ex)
 			{
 				MessageBox.Show(ex.Message);
+				return false;
 			}
 			finally
 			{
@@ -1004,19 +1007,19 @@ namespace netbank
 			}
 		}
 		//Insert
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			string sqlstr="insert into Company2(收款账号,收款银行,收款单位,汇入地点,兴业账号,账号分类,备注,电子信箱,自定编号)values(@skzh,@skyh,@skdw,@hrdd,@xyzh,@zhfl,@bz,@dzxx,@zdbh)";
-			DbHelper(sqlstr);
+			return DbHelper(sqlstr);
 		}
 
 		//Update
-        private void DbUpdate()
+        private bool DbUpdate()
 		{
 			// The key is taken from column 0 of the cached row at rowNum, so dt must still match
 			// the database order that fill used; it is only refreshed after the update runs.
 			string sqlStr="update Company2 set 收款账号=@skzh ,收款银行=@skyh ,收款单位=@skdw ,汇入地点=@hrdd ,兴业账号=@xyzh ,账号分类=@zhfl ,备注=@bz ,电子信箱=@dzxx,自定编号=@zdbh where 编号="+dt.Rows[rowNum][0].ToString();
-			DbHelper(sqlStr);
+			return DbHelper(sqlStr);
 		}
 		// "取消"按钮事件
 		private void btCancel_Click(object sender, System.EventArgs e)
@@ -1053,9 +1056,11 @@ namespace netbank
 		{
 			if(e.KeyValue==13)
 			{
-				// KeyPress lets only digits and control keys through, but an empty box or a number
-				// too large for int still makes Parse throw.
-				int p=int.Parse(this.txtPos.Text);
+				// KeyPress lets only digits and control keys through; an empty box or a number too
+				// large for int is ignored.
+				int p;
+				if(!int.TryParse(this.txtPos.Text,out p))
+					return;
 				// The typed 1-based position is clamped to 1..Count; for example 7 with 5 rows
 				// shows row index 4. With no rows p becomes 0 and rowNum -1.
 				if(p<=0)

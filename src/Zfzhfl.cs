@@ -297,8 +297,8 @@ namespace netbank
             if (dr == DialogResult.Yes)
             {
                 int i = dataGrid1.CurrentRowIndex;
-                string str = "delete from CompanyType where type=?";
-                AccessDbHelper.ExecuteNonQuery(str, new OleDbParameter("@type", dataGrid1[i, 1].ToString()));
+                string str = "delete from CompanyType where type_id=?";
+                AccessDbHelper.ExecuteNonQuery(str, new OleDbParameter("@type_id", dataGrid1[i, 0]));
                 SelectData();
                 if (i > 0) i--;
                 dataGrid1.CurrentRowIndex = i;

@@ -208,8 +208,13 @@ namespace netbank.Tests
 		public void Cywlzh2_adds_edits_and_imports_common_accounts()
 		{
 			Form form = Open(new Cywlzh2());
+			Exception thrown = null;
 			Then(f =>
 			{
+				// Enter in an emptied position box leaves the form as it is.
+				Type(f, "txtPos", "");
+				try { typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Find<Control>(f, "txtPos"), new object[] { new KeyEventArgs(Keys.Enter) }); }
+				catch (Exception e) { thrown = e; }
 				Click(f, "btAdd");
 				Type(f, "txtZdbh", "A1");
 				Type(f, "txtSkzh", "955001");
@@ -231,6 +236,7 @@ namespace netbank.Tests
 				f.Close();
 			});
 			Click(form, "btBj");
+			Assert.Null(thrown);
 			Assert.Equal(new[] { "A1|955001|甲公司总部|工商银行|否", "A2|955009|己公司||是" }, Column("select 自定编号||'|'||收款账号||'|'||收款单位||'|'||收款银行||'|'||兴业账号 from Company2 order by 编号"));
 
 			string file = Path.Combine(Dir, "往来账户.txt");

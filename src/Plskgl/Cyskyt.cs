@@ -303,8 +303,8 @@ namespace netbank.Plskgl
             if (dr == DialogResult.Yes)
             {
                 int i = dataGrid1.CurrentRowIndex;
-                string str = "delete from Use3 where 用途=?";
-                AccessDbHelper.ExecuteNonQuery(str, new OleDbParameter("@yt", dataGrid1[i, 1].ToString()));
+                string str = "delete from Use3 where 编号=?";
+                AccessDbHelper.ExecuteNonQuery(str, new OleDbParameter("@bh", dataGrid1[i, 0]));
                 SelectData();
                 if (i > 0) i--;
                 dataGrid1.CurrentRowIndex = i;

@@ -308,10 +308,9 @@ namespace netbank.Plskgl
 			if(dr==DialogResult.Yes)
 			{
 				int row=this.dataGrid1.CurrentRowIndex;
-				// Deletes by name, which Check keeps unique. Quotes are doubled for the SQL
-				// literal.
-				string strSql="delete from CompanyType3 where type='"+this.dataGrid1[row,1].ToString().Replace("'","''")+"'";
-				AccessDbHelper.ExecuteNonQuery(strSql);
+				// Deletes by type_id, so a row whose name differs only in letter case stays.
+				string strSql="delete from CompanyType3 where type_id=?";
+				AccessDbHelper.ExecuteNonQuery(strSql,new OleDbParameter("@type_id",this.dataGrid1[row,0]));
 				SelectData();
 				// After the reload, select the row above the deleted one, or row 0.
 				if(row>0) row--;
