@@ -479,12 +479,12 @@ namespace netbank
 				txtXm.Text=dataGrid1[row,2].ToString();
 				txtKh.Text=dataGrid1[row,3].ToString();
 				// The amount is formatted as currency so that isLegal, which strips the first
-				// character, can parse it. A value that fails to parse leaves the fields partly
-				// filled, because the catch swallows the error.
+				// character, can parse it. A value that fails to parse leaves the amount box
+				// empty, so no other row's amount stays in it.
 				txtJe.Text=string.Format("{0:c}",decimal.Parse(dataGrid1[row,4].ToString()));			
 			}
 			catch
-			{}
+			{txtJe.Text="";}
 		}	
 		//*****增加****//
 		private void btAdd_Click(object sender, System.EventArgs e)
@@ -645,6 +645,7 @@ namespace netbank
 			{
 				sxh=dr.GetInt32(0);
 			}
+			dr.Close();
 			return sxh;
 		}
 		private int CurrentSxh()

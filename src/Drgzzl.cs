@@ -284,6 +284,9 @@ namespace netbank
 				if(!b)
 				{
 					MessageBox.Show("在导入第"+(i+1)+"条时出现异常，导入终止！","提示");
+					//撤销本次导入，该标题可重新导入
+					AccessDbHelper.ExecuteNonQuery("delete from Salary where 指令标题=?",new OleDbParameter("@zlbt",zlbt));
+					AccessDbHelper.ExecuteNonQuery("delete from Salarys where 指令标题=?",new OleDbParameter("@zlbt",zlbt));
 				}
 			}
 			if(b)

@@ -483,6 +483,7 @@ namespace netbank
 			{
 				this.comboBox1.Items.Add(reader.GetString(0));
 			}
+			reader.Close();
 		}
 		/// <summary>
 		/// Reloads every instruction ordered by 编号 and rebinds the grid. It runs AutoId, so after
@@ -703,7 +704,9 @@ namespace netbank
 			string strSql="select 付款账号 from Drawee where 付款账号='"+Quote(this.comboBox1.Text.Trim())+"'" ;
 			OleDbDataReader reader = AccessDbHelper.ExecuteReader(strSql);
 			// Any returned row means the account is already listed, so nothing is asked.
-			while (reader.Read())
+			bool exists=reader.Read();
+			reader.Close();
+			if (exists)
 			{
 				return;
 			}
@@ -806,16 +809,17 @@ namespace netbank
 				
 				int i=this.dataGrid1.CurrentRowIndex;
 				saveFileDialog1.Filter="文本文件(*.txt)|*.txt";						
+				saveFileDialog1.AddExtension=true;
 				saveFileDialog1.FileName=this.dataGrid1[i,1].ToString();
 
 				if(saveFileDialog1.ShowDialog()==DialogResult.OK)
 				{
 					string strFileName=saveFileDialog1.FileName;
                     string  strSql1="select TOP "+intNum + " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"'"+
-						                          " and NOT   编号   IN   (SELECT   TOP  " + deistart +"   编号   FROM   Salary where 指令标题='"+Quote(this.dataGrid1[i,1].ToString())+"') "; 
+						                          " and NOT   编号   IN   (SELECT   TOP  " + deistart +"   编号   FROM   Salary where 指令标题='"+Quote(this.dataGrid1[i,1].ToString())+"' order by 顺序号) order by 顺序号"; 
 					// With nothing to skip, the NOT IN subquery is left out.
 					if(deistart<=0)
-						strSql1="select TOP "+intNum+ " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"'";
+						strSql1="select TOP "+intNum+ " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"' order by 顺序号";
 					WriteTxt(strFileName,strSql1);
 					MessageBox.Show(" 单文件导出成功！","提示");
 				}
@@ -872,7 +876,7 @@ namespace netbank
 
 						string strNameTemp=saveFileDialog1.FileName;
 						// Rows already written by earlier files. For file 3 at 100 per file, the
-						// first 200 编号 are skipped.
+						// first 200 rows in 顺序号 order are skipped.
 						decimal allAddCount=((decimal)numManyFile.Value *(decimal)(j-1));
 						if(j==1)
 						{
@@ -881,7 +885,7 @@ namespace netbank
 						else
 						{
 								strsql="select TOP "+numManyFile.Value + " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"'"+
-								" and NOT   编号   IN   (SELECT   TOP  " + allAddCount +"   编号   FROM   Salary where 指令标题='"+Quote(this.dataGrid1[i,1].ToString())+"') ";
+								" and NOT   编号   IN   (SELECT   TOP  " + allAddCount +"   编号   FROM   Salary where 指令标题='"+Quote(this.dataGrid1[i,1].ToString())+"' order by 顺序号) order by 顺序号";
 						}
 										
 						WriteTxt(strNameTemp,strsql);

@@ -127,20 +127,22 @@ namespace netbank.Tests
 			Form list = Open(new Gzzlgl());
 			string one = Path.Combine(Dir, "二月工资.txt"), many = Path.Combine(Dir, "二月工资分");
 			File.Delete(one);
+			// The files follow 顺序号, which here differs from the order the lines were stored in.
+			Exec("update Salary set 顺序号=5-顺序号 where 顺序号>1");
 			Find<RadioButton>(list, "radioMonofile").Checked = true;
 			Find<NumericUpDown>(list, "numStart").Value = 2;
 			Find<NumericUpDown>(list, "numEnd").Value = 3;
 			Then(FileDialog(one));
 			Click(list, "btDc");
-			Assert.Equal(new[] { Header, "E02,李四,6228002,200", "E03,王五,6228003,300" }, File.ReadAllLines(one, Encoding.Default));
+			Assert.Equal(new[] { Header, "E03,王五,6228003,300", "E02,李四,6228002,200" }, File.ReadAllLines(one, Encoding.Default));
 
 			Find<RadioButton>(list, "radioManyFile").Checked = true;
 			Find<NumericUpDown>(list, "numManyFile").Value = 2;
 			Then(FileDialog(many));
 			Click(list, "btDc");
 			Assert.Equal(new[] { " 单文件导出成功！", "多文件导出成功！" }, Messages.ToArray());
-			Assert.Equal(new[] { Header, "E01,张三,6228001,100", "E02,李四,6228002,200" }, File.ReadAllLines(many + "1.txt", Encoding.Default));
-			Assert.Equal(new[] { Header, "E03,王五,6228003,300" }, File.ReadAllLines(many + "2.txt", Encoding.Default));
+			Assert.Equal(new[] { Header, "E01,张三,6228001,100", "E03,王五,6228003,300" }, File.ReadAllLines(many + "1.txt", Encoding.Default));
+			Assert.Equal(new[] { Header, "E02,李四,6228002,200" }, File.ReadAllLines(many + "2.txt", Encoding.Default));
 		}
 
 		[Fact]
@@ -218,7 +220,7 @@ namespace netbank.Tests
 			Click(list, "btOk");
 			Click(list, "btCancel");
 			string file = Path.Combine(Dir, "坏工资.txt");
-			File.WriteAllLines(file, new[] { Header, "E01,张三,6228001,一百" }, Encoding.Default);
+			File.WriteAllLines(file, new[] { Header, "E04,赵六,6228004,50", "E01,张三,6228001,一百" }, Encoding.Default);
 			Then(f =>
 			{
 				Type(f, "drwj", file);
@@ -227,8 +229,9 @@ namespace netbank.Tests
 				Click(f, "ok");
 			});
 			Click(list, "btDr");
-			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "金额格式不对！", "在导入第1条时出现异常，导入终止！" }, Messages.ToArray());
+			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "金额格式不对！", "在导入第2条时出现异常，导入终止！" }, Messages.ToArray());
 			Assert.Equal(3, Column("select 编号 from Salary").Count);
+			Assert.Equal(new[] { "二月工资" }, Column("select 指令标题 from Salarys"));
 		}
 	}
 }
