@@ -1261,7 +1261,14 @@ namespace netbank
 			// This assumes txtJe_Leave has already prefixed the currency symbol, which
 			// Substring(1) removes. For example, "￥1,234.50" gives 1234.50, and its text "1234.50"
 			// counts as 7 bytes.
-			if(getStrLength(decimal.Parse(txtJe.Text.Trim().Substring(1)).ToString())>15)
+			decimal je;
+			if(!decimal.TryParse(txtJe.Text.Trim().Substring(1),out je))
+			{
+				MessageBox.Show("金额格式不对！","提示");
+				txtJe.Focus();
+				return false;
+			}
+			if(getStrLength(je.ToString())>15)
 			{
 				MessageBox.Show("金额应不超过15个字节","提示");
 				txtJe.Focus();

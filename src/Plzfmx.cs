@@ -1316,7 +1316,14 @@ namespace netbank
 			}
 			// Substring(1) drops the leading currency symbol that txtJe_Leave adds. Only the
 			// digits of the parsed value are counted.
-			if(getStrLength(decimal.Parse(txtJe.Text.Trim().Substring(1)).ToString())>15)
+			decimal je;
+			if(!decimal.TryParse(txtJe.Text.Trim().Substring(1),out je))
+			{
+				MessageBox.Show("金额格式不对！","提示");
+				txtJe.Focus();
+				return false;
+			}
+			if(getStrLength(je.ToString())>15)
 			{
 				MessageBox.Show("金额应不超过15个字节","提示");
 				txtJe.Focus();

@@ -315,6 +315,13 @@ namespace netbank.Tests
 				f.Close();
 			});
 			Click(list, "btSc");
+			Then(f =>
+			{
+				Click(f, "btAdd");
+				Line(f, "HT9", "622009", "己公司", "十元", "水费");
+				f.Close();
+			});
+			Click(list, "btCk");
 			string file = Path.Combine(Dir, "坏金额.txt");
 			File.WriteAllLines(file, new[] { Header, "1|HT9|622005|己公司|0|工商银行||十元|水费|||" }, Encoding.Default);
 			Then(f =>
@@ -341,7 +348,7 @@ namespace netbank.Tests
 				Click(f, "button1");
 			});
 			Click(list, "btDr");
-			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "金额格式不对！", "在导入第1条时出现异常，导入终止！",
+			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", PaymentTests.BadAmount, "金额格式不对！", "金额格式不对！", "在导入第1条时出现异常，导入终止！",
 				"合同编号应不超过50个字节", "在导入第2条时出现异常，导入终止！" }, Messages.ToArray());
 			Assert.Equal(3, Column("select 编号 from Payment3").Count);
 		}

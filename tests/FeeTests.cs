@@ -266,6 +266,7 @@ namespace netbank.Tests
 			{
 				Click(f, "btAdd");
 				Line(f, "1234567890123456789012345678901", "甲公司", "工商银行", "1", "差旅费");
+				Line(f, "955006", "甲公司", "工商银行", "十元", "差旅费");
 				f.Close();
 			});
 			Click(list, "btCk");
@@ -296,7 +297,7 @@ namespace netbank.Tests
 				Click(f, "button1");
 			});
 			Click(list, "btDr");
-			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "收款账号应不超过30个字节", "金额格式不对！", "在导入第2条时出现异常，导入终止！",
+			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "收款账号应不超过30个字节", PaymentTests.BadAmount, "金额格式不对！", "金额格式不对！", "在导入第2条时出现异常，导入终止！",
 				"电子信箱应不超过50个字节", "在导入第1条时出现异常，导入终止！" }, Messages.ToArray());
 			Assert.Equal(3, Column("select 编号 from Payment2").Count);
 			Assert.Equal(new[] { "二月" }, Column("select 指令标题 from Payments2"));

@@ -21,6 +21,9 @@ namespace netbank.Tests
 				"('二月','是','955003','丙公司','兴业银行','','是',300,'运费','否','备注','',3)");
 		}
 
+		/// <summary>What the line editor says when the amount box is left holding text that is no number.</summary>
+		internal const string BadAmount = "\"金额\"Input string was not in a correct format.";
+
 		private const string Lines = "select 收款账号||'|'||收款单位||'|'||金额||'|'||顺序号 from Payment where 指令标题='二月' order by 顺序号";
 
 		private static void Amount(Form f, string je, string yt)
@@ -282,6 +285,7 @@ namespace netbank.Tests
 			{
 				Click(f, "btAdd");
 				Line(f, "1234567890123456789012345678901", "甲公司", "工商银行", "1", "货款");
+				Line(f, "955006", "甲公司", "工商银行", "十元", "货款");
 				f.Close();
 			});
 			Click(list, "btCk");
@@ -299,7 +303,7 @@ namespace netbank.Tests
 				Click(f, "button1");
 			});
 			Click(list, "btDr");
-			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "收款账号应不超过30个字节", "金额格式不对！", "在导入第2条时出现异常，导入终止！" }, Messages.ToArray());
+			Assert.Equal(new[] { "标题不能为空！", "该标题已经存在，请换个标题！", "收款账号应不超过30个字节", BadAmount, "金额格式不对！", "金额格式不对！", "在导入第2条时出现异常，导入终止！" }, Messages.ToArray());
 			Assert.Equal(3, Column("select 编号 from Payment").Count);
 			Assert.Equal(new[] { "二月" }, Column("select 指令标题 from Payments"));
 		}

@@ -606,6 +606,7 @@ namespace netbank.Plskgl
 					return;
 				}
 					saveFileDialog1.Filter="文本文件(*.txt)|*.txt";
+					saveFileDialog1.AddExtension=true;
 				
 					saveFileDialog1.FileName=dataGrid1[k,1].ToString();
 					if(saveFileDialog1.ShowDialog()==DialogResult.OK)

@@ -1063,7 +1063,7 @@ namespace netbank.Plskgl
 		
 		}
 
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{
 			string strCon=AccessDbHelper.strConn;
 			OleDbConnection conn=new OleDbConnection(strCon);
@@ -1125,10 +1125,12 @@ namespace netbank.Plskgl
 			{
 				conn.Open();
 				cmd.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException ex)
 			{
 				MessageBox.Show(ex.Message);
+				return false;
 			}
 			finally
 			{
@@ -1137,30 +1139,32 @@ namespace netbank.Plskgl
 
 		}
 
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			string strSql="insert into Payment3(指令标题,合同编号,付款账号,付款单位,单位地址,托收邮路,兴业账号,付款银行,付款银行行号,金额,用途,业务代码,业务代码1,备注,电子信箱,顺序号)"+
                           "values(@zlbt,@htbh,@fkzh,@fkdw,@dwdz,@tsyl,@xyzh,@fkyh,@fkyhhh,@je,@yt,@ywdm,@ywdm1,@bz,@dzxx,@sxh)";
-			DbHelper(strSql);
+			bool saved=DbHelper(strSql);
 			SelectData();
 			// A new line has the largest 顺序号, so it is the last row after the reload.
 			dataGrid1.CurrentRowIndex=dt.Rows.Count-1;
+			return saved;
 		}
 
-		private void DbUpdate()
+		private bool DbUpdate()
 		{
 			//找到它的ID列
 			int row=dataGrid1.CurrentRowIndex;
 			int Cntcol=ds.Tables[0].Columns.Count;
 			string strSql="update Payment3 set 合同编号=@htbh,付款账号=@fkzh,付款单位=@fkdw,单位地址=@dwdz,托收邮路=@tsyl,兴业账号=@xyzh,"+
 				          "付款银行=@fkyh,付款银行行号=@fkyhhh,金额=@je,用途=@yt,业务代码=@ywdm,业务代码1=@ywdm1,备注=@bz,电子信箱=@dzxx,顺序号=@sxh where 编号="+dataGrid1[row,Cntcol-1].ToString();
-			DbHelper(strSql);
+			bool saved=DbHelper(strSql);
 			SelectData();
 			// The reload rebuilds the table, so the row index is restored by position.
 			dataGrid1.CurrentRowIndex=row;
+			return saved;
 		}
 
-		private void DbCr()
+		private bool DbCr()
 		{
 			//从插入点开始顺序号全部加1
 			string strUp;
@@ -1180,10 +1184,11 @@ namespace netbank.Plskgl
 			// getSxh is called with flag 2 and returns CurrentSxh, which is the current row's
 			// value before the shift. Example: for 顺序号 1,2,3 with the second row current, rows 2
 			// and 3 become 3 and 4, and the new line gets 2.
-			DbHelper(strSql);
+			bool saved=DbHelper(strSql);
 
 			SelectData();
 			dataGrid1.CurrentRowIndex=row;
+			return saved;
 		}
 
 		//在数据表中找到最大顺序号
@@ -1316,7 +1321,14 @@ namespace netbank.Plskgl
 				return false;
 			}	
 			//得到的金额不含文字符号
-            if (getStrLength(decimal.Parse(txtJe.Text.Trim().Substring(1)).ToString()) > 15)
+			decimal je;
+			if(!decimal.TryParse(txtJe.Text.Trim().Substring(1),out je))
+			{
+				MessageBox.Show("金额格式不对！","提示");
+				txtJe.Focus();
+				return false;
+			}
+			if(getStrLength(je.ToString())>15)
 			{
 				MessageBox.Show("金额应不超过15个字节","提示");
 				txtJe.Focus();
@@ -1354,7 +1366,8 @@ namespace netbank.Plskgl
 
 			if(flag== 0) 
 			{
-				DbInsert();
+				if(!DbInsert())
+					return;
 				//增加往来账户
 				Add_wlzh();
 				//增加用途
@@ -1364,7 +1377,8 @@ namespace netbank.Plskgl
 			}
 			else if(flag==1) 
 			{
-				DbUpdate();
+				if(!DbUpdate())
+					return;
 				//增加往来账户
 				Add_wlzh();
 				//增加用途
@@ -1375,7 +1389,8 @@ namespace netbank.Plskgl
 			}
             else 
 			{
-				DbCr();
+				if(!DbCr())
+					return;
 				//增加往来账户
 				Add_wlzh();
 				//增加用途

@@ -517,11 +517,12 @@ namespace netbank.Plskgl
 		private void Scplzfmx_Load(object sender, System.EventArgs e)
 		{
 			labTitle.Text  = strZlbt + "指令";
-			// RefreshDataSet rebinds dg before the current row is read, so rowNum indexes the
-			// freshly loaded table.
+			// RefreshDataSet rebinds dg and resets its current row, so rowNum is read before it
+			// and set back afterwards.
 			BindComboBox();
-			RefreshDataSet();
 			rowNum = dg.CurrentRowIndex;
+			RefreshDataSet();
+			dg.CurrentRowIndex = rowNum;
 			fill(rowNum);
 			SetReadOnly(true);
 		}
@@ -536,6 +537,7 @@ namespace netbank.Plskgl
 			{			
 				comboYt.Items.Add(odr.GetString(0));
 			}
+			odr.Close();
 		}
 
 	
@@ -597,7 +599,7 @@ namespace netbank.Plskgl
 				}
 				txtJe.Text = dr[7].ToString();
 				comboYt.Text = dr[8].ToString();
-				if(dr[9].ToString() == "")
+				if(dr[9].ToString() == "是")
 				{
 					checkBox2.Checked = true;
 				}
@@ -748,7 +750,7 @@ namespace netbank.Plskgl
 		}
 	
 		//插入、修改时数据库连接
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{                       			            
 			string sPath = Application.StartupPath ;
 			string sConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + sPath + "\\VelsaLia.mdb;";
@@ -812,10 +814,12 @@ namespace netbank.Plskgl
 			{
 				cnn.Open();
 				odb.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException ex)
 			{
 				MessageBox.Show(ex.Message);
+				return false;
 			}
 			finally
 			{
@@ -824,20 +828,20 @@ namespace netbank.Plskgl
 		}
 		
 		//插入记录
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			// The instruction title is inlined with single quotes doubled, so a title containing a
 			// quote stays inside the string literal. The other values are bound through DbHelper's
 			// parameters in this same order.
 			string strSql = "insert into Payment(指令标题,兴业账号,收款账号,收款银行,收款单位,汇入地点,同城交易,金额,用途,大额实时,备注)values('"+strZlbt.Replace("'", "''")+"',@xyzh,@skzh,@skyh,@skdw,@hrdd,@tcjy,@je,@yt,@dess,@bz)";
-			DbHelper(strSql);
+			return DbHelper(strSql);
 		}		
 
 		//修改记录
-		private void DbUpdate()
+		private bool DbUpdate()
 		{
 			string strSql = "update Payment set 兴业账号=@xyzh,收款账号=@skzh,收款银行=@skyh,收款单位=@skdw,汇入地点=@hrdd,同城交易=@tcjy,金额=@je,用途=@yt,大额实时=@dess,备注=@bz  where 编号=" +dt.Rows[rowNum][0].ToString();
-		    DbHelper(strSql); 
+		    return DbHelper(strSql); 
 		}
 		
 		//合法性验证
@@ -892,7 +896,8 @@ namespace netbank.Plskgl
 			{
 				if(flag == 0)		
 				{
-					DbInsert();
+					if(!DbInsert())
+						return;
 					// The table must be reloaded before rowNum is set, because dt is replaced. The
 					// last row is then taken as the newly inserted record.
 					RefreshDataSet();
@@ -901,7 +906,8 @@ namespace netbank.Plskgl
 				}
 				else				
 				{
-					DbUpdate();
+					if(!DbUpdate())
+						return;
 					RefreshDataSet();					
 				}
 				fill(rowNum);
@@ -924,13 +930,20 @@ namespace netbank.Plskgl
 		{
 			string SqlStr = "select 收款账号 from Company where 收款账号='"+txtSkzh.Text.Trim().Replace("'", "''")+"'";
 			OleDbDataReader odr = AccessDbHelper.ExecuteReader(SqlStr);
-			// Returns true on the first matching row, so any existing entry for this account
-			// counts as present.
-			while(odr.Read())
+			try
 			{
-				return true;				
+				// Returns true on the first matching row, so any existing entry for this account
+				// counts as present.
+				while(odr.Read())
+				{
+					return true;				
+				}
+				return false;
 			}
-			return false;
+			finally
+			{
+				odr.Close();
+			}
 		}
 		
 		//往来账户增加

@@ -530,6 +530,7 @@ namespace netbank.Plskgl
 			{
 				comboBox2.Items.Add(reader.GetString(0));
 			}
+			reader.Close();
 		}
 		private void ShowPosition(int m)
 		{
@@ -555,6 +556,7 @@ namespace netbank.Plskgl
 				comboBox2.Text="";
 				txtBz.Text="";
 				txtZdbh.Text="";
+				txtDzxx.Text="";
 				ShowPosition(m);
 				return;
 			}
@@ -825,9 +827,11 @@ namespace netbank.Plskgl
 				{
 					return;
 				}
-				// DbHelper shows a database error and returns normally, so the reload, category
-				// prompt and clearing below still run after a failed insert.
-				DbInsert();
+				// DbHelper shows a database error and returns false; the entered data then stays.
+				if(!DbInsert())
+				{
+					return;
+				}
 				RefreshDataSet();
 				// The reload takes rows in whatever order the unordered select returns, so the
 				// last row is taken to be the one just inserted.
@@ -847,7 +851,10 @@ namespace netbank.Plskgl
 						return;
 					}
 				}
-				DbUpdate();
+				if(!DbUpdate())
+				{
+					return;
+				}
 				RefreshDataSet();
 				EditModel(false);
 				Add_zhfl();
@@ -948,19 +955,19 @@ namespace netbank.Plskgl
 		}
 
 		//插入记录
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			string strSql="insert into Company3(付款账号,付款银行,付款单位,汇出地点,兴业账号,账号分类,备注,电子信箱,自定编号)values(@skzh,@skyh,@skdw,@hrdd,@xyzh,@zhfl,@bz,@dzxx,@zdbh)";
-			DbHelper(strSql);
+			return DbHelper(strSql);
 		}
 		//修改记录
-		private void DbUpdate()
+		private bool DbUpdate()
 		{
 			string strSql="update Company3 set 付款账号=@skzh ,付款银行=@skyh ,付款单位=@skdw ,汇出地点=@hrdd ,兴业账号=@xyzh ,账号分类=@zhfl ,备注=@bz ,电子信箱=@dzxx,自定编号=@zdbh where 编号="+dt.Rows[rowNum][0].ToString();
-			DbHelper(strSql);
+			return DbHelper(strSql);
 		}
 		//插入和修改记录的方法
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{
 			string strConn=AccessDbHelper.strConn;
 			OleDbConnection myConnetion=new OleDbConnection(strConn);
@@ -995,10 +1002,12 @@ namespace netbank.Plskgl
 			{
 				myConnetion.Open();
 				odc.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException e)
 			{
 				MessageBox.Show(e.Message);
+				return false;
 			}
 			finally
 			{
