@@ -13,12 +13,12 @@ namespace netbank.Tests
 	{
 		private const string Records = "select 报盘序号||'|'||结算月||'|'||单位编号||'|'||ifnull(单位名称,'')||'|'||ifnull(收缴方式,'')||'|'||应缴金额||'|'||ifnull(结算账号,'') from Quotation order by 编号";
 
-		private static void Record(Form f, string bpxh, string dwbh, string dwmc, string yjje)
+		/// <summary>Enters a record; the month is November 2026, or the picker's own month when pick is false.</summary>
+		private static void Record(Form f, string bpxh, string dwbh, string dwmc, string yjje, bool pick = true)
 		{
 			Type(f, "bpxh", bpxh);
 			DateTimePicker picker = Find<DateTimePicker>(f, "dateTimePicker1");
-			picker.Value = new DateTime(2026, 10, 1);
-			picker.Value = new DateTime(2026, 11, 1);
+			if (pick) picker.Value = new DateTime(2026, 11, 1);
 			Type(f, "dwbh", dwbh);
 			Type(f, "dwmc", dwmc);
 			Type(f, "dwkhh", "工商银行");
@@ -36,7 +36,7 @@ namespace netbank.Tests
 			Then(f =>
 			{
 				Click(f, "add");
-				Record(f, "01", "330100000001", "甲公司", "1000");
+				Record(f, "01", "330100000001", "甲公司", "1000", false);
 				Record(f, "02", "330100000002", "乙公司", "2000");
 				Click(f, "cancel");
 			});
@@ -54,7 +54,7 @@ namespace netbank.Tests
 			});
 			Then(DialogResult.Yes);
 			Click(list, "btBj");
-			Assert.Equal(new[] { "01|2026-11|330100000001|甲公司总部|银行托收|1000|" }, Column(Records));
+			Assert.Equal(new[] { "01|" + DateTime.Now.Year + "-" + DateTime.Now.Month + "|330100000001|甲公司总部|银行托收|1000|" }, Column(Records));
 			Assert.Equal(1, Grid(list).Rows.Count);
 		}
 
@@ -120,9 +120,29 @@ namespace netbank.Tests
 			Type(list, "drwj", file);
 			Then(f => Click(f, "ok"));
 			Click(list, "btDr");
+			// A .CSV file with a separator typed into the box; the wrong separator; a file that is no text.
+			string csv = Path.Combine(Dir, "托收.CSV"), xls = Path.Combine(Dir, "托收.xls");
+			File.WriteAllLines(csv, new[] { "02;2026-11;330100000002;乙公司;建设银行;乙公司;955002;银行托收;2000" }, Encoding.Default);
+			File.WriteAllText(xls, "");
+			foreach (string[] input in new[] { new[] { csv, ";" }, new[] { csv, "|" }, new[] { xls, "|" } })
+			{
+				Then(f =>
+				{
+					Type(f, "drwj", input[0]);
+					// A typed text that is no item leaves no item selected, as on Windows.
+					Find<ComboBox>(f, "zdfgf").SelectedIndex = input[1] == "|" ? 0 : -1;
+					Type(f, "zdfgf", input[1]);
+					Type(f, "jszh", "6222001");
+					Click(f, "ok");
+					if (input[0] == xls) f.Close();
+				});
+				if (input[0] == csv) Then(f => { if (input[1] == ";") Click(f, "ok"); else f.Close(); });
+				Click(list, "btTs");
+			}
 			Assert.Equal(new[] { "请选择导入文件！", "请选择结算账号！", "第1条报盘序号已存在！", "在导入第1条时出现异常，导入终止！",
-				"第1条报盘序号已存在！", "在导入第1条时出现异常，导入终止！" }, Messages.ToArray());
-			Assert.Equal(new[] { "01|2026-11|330100000001|甲公司|银行托收|1000|" }, Column(Records));
+				"第1条报盘序号已存在！", "在导入第1条时出现异常，导入终止！", "导入成功！", "第1行数据格式不对，请检查字段分隔符！",
+				"只能导入文本文件(*.txt,*.csv)！" }, Messages.ToArray());
+			Assert.Equal(new[] { "01|2026-11|330100000001|甲公司|银行托收|1000|", "02|2026-11|330100000002|||2000|6222001" }, Column(Records));
 		}
 	}
 }

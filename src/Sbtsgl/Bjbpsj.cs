@@ -614,7 +614,7 @@ namespace netbank.Sbtsgl
 			if(flag==0)
 			{
 				if(ExistBPXH())return;
-				DbInsert();
+				if(!DbInsert())return;
 				RefreshDataSet();
 				// The new record is taken to be the last row of the reloaded table, and the
 				// position points there.
@@ -626,7 +626,7 @@ namespace netbank.Sbtsgl
 				// On edit the duplicate check runs only when the batch number changed, since the
 				// record's own row would otherwise match and block every save.
 				if(bpxh.Text.Trim()!=dt.Rows[rowNum][1].ToString() && ExistBPXH())return;
-				DbUpdate();
+				if(!DbUpdate())return;
 				RefreshDataSet();
 				EditModel(false);
 				Fill(rowNum);
@@ -739,7 +739,8 @@ namespace netbank.Sbtsgl
 		private void Clear()
 		{
 			bpxh.Clear();
-			month.Clear();
+			//结算月取日期选择框当前的月份
+			month.Text=dateTimePicker1.Value.Year.ToString()+"-"+dateTimePicker1.Value.Month.ToString();
 			dwbh.Clear();
 			dwmc.Clear();
 			dwkhh.Clear();
@@ -790,7 +791,7 @@ namespace netbank.Sbtsgl
 			return false;
 		}
 
-		private void DbHelper(string strSql)
+		private bool DbHelper(string strSql)
 		{
 			string strCon=AccessDbHelper.strConn;
 			OleDbConnection connection=new OleDbConnection(strCon);
@@ -819,12 +820,14 @@ namespace netbank.Sbtsgl
 			{
 				connection.Open();
 				cmd.ExecuteNonQuery();
+				return true;
 			}
 			catch(OleDbException ex)
 			{
-				// Database errors are only shown and not rethrown, so the caller goes on to
-				// refresh as if the write had happened.
+				// Database errors are shown and reported to the caller, which then keeps the
+				// entered values.
 				MessageBox.Show(ex.Message);
+				return false;
 			}
 			finally
 			{
@@ -832,15 +835,15 @@ namespace netbank.Sbtsgl
 			}
 		}
 
-		private void DbInsert()
+		private bool DbInsert()
 		{
 			string strSql="insert into Quotation(报盘序号,结算月,单位编号,单位名称,单位开户行,单位开户户名,单位账号,收缴方式,应缴金额)"+
 			"values(@bpxh,@month,@dwbh,@dwmc,@dwkhh,@dwkhhm,@dwzh,@sjfs,@yjje)";
-			DbHelper(strSql);
+			return DbHelper(strSql);
 			
 		}
 
-		private void DbUpdate()
+		private bool DbUpdate()
 		{
 			string strSql="update Quotation "+
 				"set 报盘序号=@bpxh "+
@@ -853,7 +856,7 @@ namespace netbank.Sbtsgl
 				",收缴方式=@sjfs"+
 				",应缴金额=@yjje "+
 				"where 编号="+dt.Rows[rowNum][0].ToString();
-			DbHelper(strSql);
+			return DbHelper(strSql);
 		}
 
 		private void RefreshDataSet()

@@ -269,12 +269,17 @@ namespace netbank.Sbtsgl
 				i=1;
 			}
 			//分析文件格式
-			string s=fi.Extension;
-			// Only .txt files are parsed. For any other extension the table keeps rows left over
-			// from an earlier read.
-			if(s==".txt")
+			string s=fi.Extension.ToLower();
+			// .txt and .csv files are read as text with the chosen separator; an .xls file cannot
+			// be read here and is refused.
+			if(s==".txt"||s==".csv")
 			{
 				ReadTxt(this.drwj.Text,i);
+			}
+			else
+			{
+				MessageBox.Show("只能导入文本文件(*.txt,*.csv)！","提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				return;
 			}
 			
 			try
@@ -312,7 +317,8 @@ namespace netbank.Sbtsgl
 		}
 
 		/// <summary>
-		/// The separator follows the selected list index, not the typed text.
+		/// The separator follows the selected list index; a separator typed into the box that is
+		/// not in the list is used as typed.
 		/// </summary>
 		private string[] strSplit(string str)
 		{
@@ -322,6 +328,7 @@ namespace netbank.Sbtsgl
 				case 0: split="|";break;
 				case 1: split=",";break;
 				case 2: split="\t";break;
+				default: split=zdfgf.Text;break;
 			}
 			char [] c=split.ToCharArray();
 			return str.Split(c);
@@ -350,9 +357,14 @@ namespace netbank.Sbtsgl
 					continue;
 				string ss=arr[i].ToString();
 				string[] zd=strSplit(ss);
+				if(zd.Length<9)
+				{
+					MessageBox.Show("第"+(i+1).ToString()+"行数据格式不对，请检查字段分隔符！","提示");
+					break;
+				}
 				string[] row=new string[4];
 				// Only rows whose eighth field is 银行托收 or 1 are kept. Fields 0, 1, 2 and 8 are
-				// copied, so each kept line needs at least nine fields.
+				// copied; a line with fewer than nine fields has stopped the read above.
 				if(zd.GetValue(7).ToString().Trim().Equals("银行托收")||zd.GetValue(7).ToString().Trim().Equals("1"))
 				{
 					row[0]=zd.GetValue(0).ToString();
