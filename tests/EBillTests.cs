@@ -176,6 +176,7 @@ namespace netbank.Tests
 		{
 			SeedFiles();
 			Form list = Open(new Bjpjwj());
+			string outside = "";
 			foreach (int row in new[] { 0, 1 })
 			{
 				string kind = row == 0 ? Yh : Sh, title = row == 0 ? "一月再导入" : "二月再导入";
@@ -196,6 +197,7 @@ namespace netbank.Tests
 				});
 				Then(f =>
 				{
+					if (!Find<GroupBox>(f, "groupBox2").ClientRectangle.Contains(Find<CheckBox>(f, "hf").Bounds)) outside = "hf";
 					Type(f, "wjbt", title);
 					Click(f, "save");
 				});
@@ -207,6 +209,7 @@ namespace netbank.Tests
 				Assert.Equal(new[] { "5" }, Column("select distinct TRUST_MODE from EBillInfo where FILE_NAME='" + title + "'"));
 			}
 			Assert.Equal(new[] { "一月再导入", "二月再导入" }, Column("select FILE_NAME from EBillImport order by INDEX_NUM"));
+			Assert.Equal("", outside);
 		}
 
 		[Fact]

@@ -125,7 +125,7 @@ namespace netbank.Eptgl
             // hf
             // 
             this.hf.CheckAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.hf.Location = new System.Drawing.Point(392, 54);
+            this.hf.Location = new System.Drawing.Point(392, 12);
             this.hf.Name = "hf";
             this.hf.Size = new System.Drawing.Size(112, 24);
             this.hf.TabIndex = 2;
