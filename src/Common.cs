@@ -72,5 +72,12 @@ namespace netbank
             return string.Empty;
         }
 
+        //提交表格当前正在编辑的单元格；未输入内容的新行（Mono 的表格一进入追加行即新建）不提交
+        public static void EndCellEdit(DataGrid grid)
+        {
+            grid.EndEdit(grid.TableStyles[0].GridColumnStyles[grid.CurrentCell.ColumnNumber], grid.CurrentRowIndex, false);
+            if (grid[grid.CurrentRowIndex, 1].ToString().Length > 0) grid.BindingContext[grid.DataSource, grid.DataMember].EndCurrentEdit();
+        }
+
 	}
 }

@@ -246,9 +246,7 @@ namespace netbank
 
 		private void btSave_Click(object sender, System.EventArgs e)
 		{
-			//提交正在编辑的单元格；未输入内容的新行不提交
-			dataGrid1.EndEdit(dataGrid1.TableStyles[0].GridColumnStyles[1],dataGrid1.CurrentRowIndex,false);
-			if(dataGrid1[dataGrid1.CurrentRowIndex,1].ToString().Length>0) this.BindingContext[ds.Tables[0]].EndCurrentEdit();
+			Common.EndCellEdit(dataGrid1);
 			if(!Check())   //数据验证
 			{
 				return;

@@ -248,9 +248,7 @@ namespace netbank.Plskgl
 
 		private void btSave_Click(object sender, System.EventArgs e)
 		{		
-			//提交正在编辑的单元格；未输入内容的新行不提交
-			this.dataGrid1.EndEdit(this.dataGrid1.TableStyles[0].GridColumnStyles[1],this.dataGrid1.CurrentRowIndex,false);
-			if(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString().Length>0) this.BindingContext[ds.Tables[0]].EndCurrentEdit();
+			Common.EndCellEdit(this.dataGrid1);
 			//录入检查
 			if(!Check())
 			{
