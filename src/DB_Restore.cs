@@ -13,7 +13,7 @@ namespace netbank
 	/// </summary>
 	internal sealed  class DB_Restore:IDisposable
 	{
-        public OleDbConnection Soure_Connection
+        public OleDbConnection Source_Connection
         {
             get
             {

@@ -51,9 +51,7 @@ namespace netbank
 				pswBytes[i]=Convert.ToByte(tmpChr[i]);
 			}
 			byte[] data = SHAEncp.ComputeHash(pswBytes);
-			string result="";
-			result=BitConverter.ToString(data).Replace("-","").ToLower();
-			return result;
+			return BitConverter.ToString(data).Replace("-","").ToLower();
 		}
 	}
 }

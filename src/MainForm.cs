@@ -927,7 +927,7 @@ namespace netbank
 			string[] strSql = new string[3]{"Select top 1 YHXM from Login","Select top 1 * from Drawee","Select top 1 * from Use"};
 			DataSet myDataset = new DataSet();
 			OleDbConnection dbCon = new OleDbConnection(connectionString);
-			for (int i=0;i<3;i++)
+			for (int i=0;i<strSql.Length;i++)
 			{
 				try
 				{

@@ -34,7 +34,7 @@ namespace netbank.Tests
 			ProgressBar bar = new ProgressBar();
 			using (DB_Restore r = new DB_Restore(backup, Db))
 			{
-				ArrayList tables = r.Get_Compared_List(r.Get_Table_List(r.Soure_Connection), r.Get_Table_List(r.Aim_Connection));
+				ArrayList tables = r.Get_Compared_List(r.Get_Table_List(r.Source_Connection), r.Get_Table_List(r.Aim_Connection));
 				Assert.Contains("Payment", tables.ToArray());
 				Assert.DoesNotContain("Login", tables.ToArray());
 				Assert.DoesNotContain("zfzlhz", tables.ToArray());

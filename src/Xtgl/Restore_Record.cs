@@ -105,7 +105,7 @@ namespace netbank.Xtgl
 			{
 				using (DB_Restore restore = new DB_Restore(fileName, aim))
 				{
-					ArrayList tables = restore.Get_Compared_List(restore.Get_Table_List(restore.Soure_Connection),
+					ArrayList tables = restore.Get_Compared_List(restore.Get_Table_List(restore.Source_Connection),
 						restore.Get_Table_List(restore.Aim_Connection));
 					foreach (string table in tables)
 					{
