@@ -358,7 +358,7 @@ namespace netbank
 		private void Scgzzl_Load(object sender, System.EventArgs e)
 		{
 			SelectData();		
-			tableStytle();
+			tableStyle();
 			EditModel(false);
 			fill();	
 			if(opener.fg==0)//由"编辑"打开
@@ -396,7 +396,7 @@ namespace netbank
 			opener.dataGrid1.CurrentRowIndex=curRowIndex;//刷新后，不改变位置
 		}
 		//表格显示风格
-		private void tableStytle()
+		private void tableStyle()
 		{
 			DataGridTableStyle ts = new DataGridTableStyle();			
 			ts.MappingName = dt.TableName;

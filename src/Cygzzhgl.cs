@@ -169,7 +169,7 @@ namespace netbank
         {
             strSql = "select 编号,员工编号,姓名,卡号 from Employee";
             SelectData();
-            tableStytle();
+            tableStyle();
             EditModel(false);
 
         }
@@ -179,7 +179,7 @@ namespace netbank
             dataGrid1.DataSource = ds.Tables[0];
             ds.Tables[0].DefaultView.AllowDelete = false;
         }
-        private void tableStytle()
+        private void tableStyle()
         {
             DataGridTableStyle ts1 = new DataGridTableStyle();
             ts1.MappingName = ds.Tables[0].TableName;

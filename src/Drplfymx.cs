@@ -181,9 +181,9 @@ namespace netbank
 		private void Drplfymx_Load(object sender, System.EventArgs e)
 		{
 			dataGrid1.DataSource=this.dt;
-			// This must run after DataSource is set, or tableStytle finds no generated column
+			// This must run after DataSource is set, or tableStyle finds no generated column
 			// styles.
-			tableStytle();
+			tableStyle();
 			BindComboBox();
 		}
 		/// <summary>
@@ -202,7 +202,7 @@ namespace netbank
 			odr.Close();
 		}
 
-		private void tableStytle()
+		private void tableStyle()
 		{
 			DataGridTableStyle dgtsl=new DataGridTableStyle();
 			dgtsl.MappingName=dt.TableName;

@@ -199,7 +199,7 @@ namespace netbank
 		private void Drplzfmx_Load(object sender, System.EventArgs e)
 		{
 			 this.dataGrid1.DataSource =this.dt; 
-			 tableStytle();
+			 tableStyle();
 			 BindComboBox();
 		}
 		private void BindComboBox()
@@ -214,7 +214,7 @@ namespace netbank
 			dr.Close();
 		}
 
-		private void tableStytle()
+		private void tableStyle()
 		{
 			DataGridTableStyle ts=new DataGridTableStyle();
 			ts.MappingName=this.dt.TableName;

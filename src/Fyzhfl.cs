@@ -155,7 +155,7 @@ namespace netbank
 		{
 			strSql = "select type_id,type as 账号分类 from CompanyType2";
 			SelectData();
-			tableStytle();
+			tableStyle();
 			EditModel(false);
 		}
 
@@ -173,7 +173,7 @@ namespace netbank
 		///<summary>
 		///table风格
 		///</summary>
-		private void tableStytle()
+		private void tableStyle()
 		{
 			DataGridTableStyle tableStyle=new DataGridTableStyle();
 			// The style only applies when MappingName equals the table name.

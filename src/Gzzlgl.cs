@@ -464,7 +464,7 @@ namespace netbank
 		{
 			BindComboBox();
 			SelectData();
-			tableStytle();
+			tableStyle();
 			EditModel(false);
 		}
 		//SQL 文本值中的单引号转义
@@ -514,7 +514,7 @@ namespace netbank
 				ds.Tables[0].Rows[i][0]=i+1;
 			}
 		}
-		private void tableStytle()
+		private void tableStyle()
 		{
 		
 			DataGridTableStyle tableStyle =new DataGridTableStyle();

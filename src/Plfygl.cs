@@ -444,7 +444,7 @@ namespace netbank
 			}
 		}
 
-		private void tableStytle()
+		private void tableStyle()
 		{
 			DataGridTableStyle dgts=new DataGridTableStyle();
 			dgts.MappingName=ds.Tables[0].TableName;
@@ -753,7 +753,7 @@ namespace netbank
 			this.SelectData();
 			// Must follow SelectData: the style maps the table name and needs the ID column AutoId
 			// adds.
-			this.tableStytle();
+			this.tableStyle();
 			this.ShowTotal();
 		}
 

@@ -649,7 +649,7 @@ namespace netbank
 		private void Plfymx_Load(object sender, System.EventArgs e)
 		{
             SelectData();
-			tableStytle();
+			tableStyle();
 			EditModel(false);
 			fill();
 
@@ -665,7 +665,7 @@ namespace netbank
 		public void SelectData()
 		{
 			// The title is escaped with sqlStr because it is spliced into the SQL text. The column
-			// order here fixes the grid indices used in tableStytle, CurrentSxh and the delete and
+			// order here fixes the grid indices used in tableStyle, CurrentSxh and the delete and
 			// update keys.
 			string strSql="select 编号,兴业账号,收款账号,收款银行,收款单位 as 收款人,收款行行号,"+
 				"汇入地点,同城交易,金额,用途,大额实时,备注,电子信箱,顺序号 from Payment2"+
@@ -700,7 +700,7 @@ namespace netbank
 			}
 		}
 
-		private void tableStytle()
+		private void tableStyle()
 		{
 			DataGridTableStyle ts1=new DataGridTableStyle();
 			ts1.MappingName=dt.TableName;//映射到相关表 

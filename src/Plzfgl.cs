@@ -406,10 +406,10 @@ namespace netbank
 		
 		private void Plzfgl_Load(object sender, System.EventArgs e)
 		{
-            // The data must be loaded before tableStytle, which maps the style to ds.Tables[0] and
+            // The data must be loaded before tableStyle, which maps the style to ds.Tables[0] and
             // indexes its columns.
             this.SelectData();
-            this.tableStytle();
+            this.tableStyle();
             this.ShowTotal();
 		}
 
@@ -443,7 +443,7 @@ namespace netbank
             }
         }
 
-        private void tableStytle()
+        private void tableStyle()
         {
             DataGridTableStyle ts1 = new DataGridTableStyle();
             ts1.MappingName = ds.Tables[0].TableName;

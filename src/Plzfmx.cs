@@ -621,7 +621,7 @@ namespace netbank
 		private void Plzfmx_Load(object sender, System.EventArgs e) 
 		{
 			SelectData();
-			tableStytle();
+			tableStyle();
 			BindComboBox();
 			EditModel(false);
 			fill();
@@ -659,7 +659,7 @@ namespace netbank
 			dataGrid1.Enabled=true;							//激活dataGrid
 			dataGrid1.DataSource=ds.Tables[0];				//绑定数据
 			dt=ds.Tables[0];
-			// AutoId must run before tableStytle and before any code that reads the last two grid
+			// AutoId must run before tableStyle and before any code that reads the last two grid
 			// columns, because it appends the column those code paths rely on.
 			AutoId();
 			// Reloading the parent grid would reset its selection, so its current row is saved
@@ -696,7 +696,7 @@ namespace netbank
 		/// <summary>
 		/// dataGrid1表格样式
 		/// </summary>
-		private void tableStytle()
+		private void tableStyle()
 		{
 			DataGridTableStyle style=new DataGridTableStyle();	//创建一个表格样式
 			// The style only applies when MappingName equals the bound table's name, so dt must

@@ -211,7 +211,7 @@ namespace netbank.Plskgl
 		private void Drplzfmx_Load(object sender, System.EventArgs e)
 		{
 			dataGrid1.DataSource = dt;
-			tableStytle();
+			tableStyle();
 			// Totals are shown only when there is more than one row. Get_Sum_Je skips empty
 			// amounts and throws FormatException on any amount that does not parse.
 			if(dt.Rows.Count > 1)
@@ -231,7 +231,7 @@ namespace netbank.Plskgl
 			}
 			dr.Close();
 		}
-		private void tableStytle()
+		private void tableStyle()
 		{
 			DataGridTableStyle dt = new DataGridTableStyle();
 			dt.MappingName = this.dt.TableName;

@@ -417,10 +417,10 @@ namespace netbank.Plskgl
 	
 		private void Plzfgl_Load(object sender, System.EventArgs e)
 		{
-			// Order matters: tableStytle needs the table name and the appended ID column that
+			// Order matters: tableStyle needs the table name and the appended ID column that
 			// SelectData creates, and ShowTotal reads the loaded rows.
 			SelectData();
-			tableStytle();
+			tableStyle();
 			ShowTotal();
 		}
         
@@ -438,7 +438,7 @@ namespace netbank.Plskgl
 		{
 			DataColumn myDataColumn;
 			
-			// The appended ID column becomes the last column; tableStytle hides it by index, so
+			// The appended ID column becomes the last column; tableStyle hides it by index, so
 			// nothing may be added after it.
 			myDataColumn=new DataColumn("ID",System.Type.GetType("System.Int32"));
 			ds.Tables[0].Columns.Add(myDataColumn);
@@ -455,7 +455,7 @@ namespace netbank.Plskgl
 		}
 
 		//样式
-		private void tableStytle()
+		private void tableStyle()
 		{			
 			DataGridTableStyle table1=new DataGridTableStyle();
 			table1.MappingName=ds.Tables[0].TableName;

@@ -672,7 +672,7 @@ namespace netbank.Plskgl
 		private void Plzfmx_Load(object sender, System.EventArgs e)
 		{
 			SelectData();
-			tableStytle();	
+			tableStyle();	
 		    BindComboBox();
 			EditModel(false);
 			fill();
@@ -779,7 +779,7 @@ namespace netbank.Plskgl
 			}
 		}
 		//设置表格风格
-		private void tableStytle()
+		private void tableStyle()
 		{
             DataGridTableStyle myGrid=new DataGridTableStyle();
 			myGrid.MappingName=dt.TableName;

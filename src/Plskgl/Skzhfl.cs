@@ -169,7 +169,7 @@ namespace netbank.Plskgl
 			// Kept in the field because saving passes the same query to UpdateDataSet.
 			strSql="select type_id,type as 账号分类 from CompanyType3";
 			SelectData();
-			tableStytle();
+			tableStyle();
 			EditModel(false);
 		}
 
@@ -182,7 +182,7 @@ namespace netbank.Plskgl
 			ds.Tables[0].DefaultView.AllowDelete=false;
 		}
 
-		private void tableStytle()
+		private void tableStyle()
 		{
 			System.Windows.Forms.DataGridTableStyle tableGridStyle=new DataGridTableStyle();
 			tableGridStyle.MappingName=ds.Tables[0].TableName;

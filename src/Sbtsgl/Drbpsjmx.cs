@@ -159,7 +159,7 @@ namespace netbank.Sbtsgl
 		private void Drbpsjmx_Load(object sender, System.EventArgs e)
 		{
 			dataGrid1.DataSource=this.dt;
-			TableStytle();
+			TableStyle();
 		}
 
 		/// <summary>
@@ -363,7 +363,7 @@ namespace netbank.Sbtsgl
 		/// Column styles are generated when the table style is added, so widths can only be set
 		/// after Add. Index 8 must exist, and column 7 keeps its default width.
 		/// </summary>
-		private void TableStytle()
+		private void TableStyle()
 		{
 			DataGridTableStyle ts1=new DataGridTableStyle();
 			ts1.MappingName=this.dt.TableName;
