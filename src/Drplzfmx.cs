@@ -265,9 +265,9 @@ namespace netbank
 
 		    //在批量支付指令表里插入一条记录
 			string sql="insert into Payments(指令标题,付款账号) values('"+ textBox1.Text.Trim().Replace("'","''")+"','"+comboBox1.Text.Trim().Replace("'","''")+"')";
-			int id =  AccessDbHelper.ExecuteNonQuery(sql);
+			int rows =  AccessDbHelper.ExecuteNonQuery(sql);
 			// Only -1 counts as failure here. Any other return continues the import.
-			if(id==-1)//插入失败，返回
+			if(rows==-1)//插入失败，返回
 				return;
             // This runs after the header insert, so declining the new-account prompt still leaves
             // the batch saved under that account.
@@ -279,14 +279,14 @@ namespace netbank
 			// With an empty table the loop never runs, b stays true, and the success message still
 			// shows.
 			progressBar1.Maximum=dt.Rows.Count;
-			bool b=true;
+			bool ok=true;
 			//开始导入
 			for(int i=0;i<dt.Rows.Count;i++)
 			{
-				b=this.DbHelper(i);
+				ok=this.DbHelper(i);
 				// The bar advances even for the failing row, so it shows how far the import got.
 				progressBar1.Value=i+1;
-				if(b==false)
+				if(ok==false)
 				{
 					MessageBox.Show("在导入第"+(i+1).ToString()+"条时出现异常，导入终止！","提示");
 					//撤销本次导入，该标题可重新导入
@@ -296,7 +296,7 @@ namespace netbank
 				}
 			}
 			labZt.Text="状态：完成";
-			if(b==true)
+			if(ok==true)
 			{
 				MessageBox.Show("导入成功!","成功");
 			}

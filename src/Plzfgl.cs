@@ -461,9 +461,9 @@ namespace netbank
             columnStyle[ds.Tables[0].Columns.Count - 1].Width = 0;
             for (int i = 0; i < ds.Tables[0].Columns.Count; i++)
             {
-                DataGridTextBoxColumn Columns =
+                DataGridTextBoxColumn column =
                 (DataGridTextBoxColumn)dataGrid1.TableStyles[0].GridColumnStyles[i];
-                Columns.NullText = "";
+                column.NullText = "";
             }
             DataGridTextBoxColumn TextCol =
                 (DataGridTextBoxColumn)dataGrid1.TableStyles[0].GridColumnStyles[3];
@@ -548,10 +548,10 @@ namespace netbank
 			{
 				// The range is inclusive. Start 5 and end 10 export 6 rows after skipping 4. Start
 				// 0 is treated like start 1, so start 0 and end 100 export 100 rows.
-				decimal FileNumber = numEnd.Value-numStart.Value+1;
+				decimal LineCount = numEnd.Value-numStart.Value+1;
 				if(numStart.Value == 0)
 				{
-					FileNumber = numEnd.Value-numStart.Value;
+					LineCount = numEnd.Value-numStart.Value;
 				}
 				// For start 0 or 1 this is zero or less, and the query without the NOT IN subquery
 				// is used instead.
@@ -561,7 +561,7 @@ namespace netbank
 					MessageBox.Show("无记录可导出！","提示");
 					return;
 				}
-				if(FileNumber <=0)
+				if(LineCount <=0)
 				{
 					MessageBox.Show("开始序号不可大于结束序号！","提示");
 					return;
@@ -573,11 +573,11 @@ namespace netbank
 				{
 					string filename = saveFileDialog1.FileName;
 					// Skips the first SkipNum rows of this title by 顺序号, then takes the next
-					// FileNumber rows.
-					string strsql = "select TOP "+FileNumber+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' and NOT   编号   IN   (SELECT   TOP  "+SkipNum+"   编号   FROM   payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' order by 顺序号) order by 顺序号";
+					// LineCount rows.
+					string strsql = "select TOP "+LineCount+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' and NOT   编号   IN   (SELECT   TOP  "+SkipNum+"   编号   FROM   payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' order by 顺序号) order by 顺序号";
 					if (SkipNum <= 0) 
 					{
-						strsql = "select TOP "+FileNumber+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' order by 顺序号";
+						strsql = "select TOP "+LineCount+" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment where 指令标题='"+SqlText(dataGrid1[index,1].ToString())+"' order by 顺序号";
 					}
 					string FkAccount = dataGrid1[index,2].ToString();
 					WriteTxt(filename,strsql,FkAccount);

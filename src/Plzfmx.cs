@@ -1753,7 +1753,7 @@ namespace netbank
 			}
 			// Enter looks up a payee by 自定编号. Only the first match fills the fields; no match
 			// shows a message.
-			if(e.KeyValue==13)													//如果按下回车键的话
+			if(e.KeyCode==Keys.Enter)													//如果按下回车键的话
 			{
 				string strSql="select 收款账号,收款银行,收款单位,汇入地点,兴业账号,电子信箱 from Company where 自定编号='"+SqlText(txtZdbh.Text.Trim())+"'";
 				OleDbDataReader myReader=AccessDbHelper.ExecuteReader(strSql);

@@ -967,7 +967,7 @@ namespace netbank
 		{
 			// Key value 13 is Enter. The typed position is clamped to 1..Count; for example, 0
 			// becomes 1 and 99 with 5 rows becomes 5. A non-number restores the previous position.
-			if(e.KeyValue==13)
+			if(e.KeyCode==Keys.Enter)
 			{
 				try
 				{

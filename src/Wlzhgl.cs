@@ -1073,16 +1073,16 @@ namespace netbank
 		{
 			// Key code 13 is Enter. Out-of-range input is clamped: 0 becomes 1, and 999 with 5
 			// rows becomes 5.
-			if(e.KeyValue==13)
+			if(e.KeyCode==Keys.Enter)
 			{
-				int tTemp;
-				if(!int.TryParse(txtPos.Text,out tTemp))
+				int nPos;
+				if(!int.TryParse(txtPos.Text,out nPos))
 					return;
-				if(tTemp<=0)
-					tTemp=1;
-				else if(tTemp>dt.Rows.Count)
-					tTemp=dt.Rows.Count;
-				rowNum=tTemp-1;	
+				if(nPos<=0)
+					nPos=1;
+				else if(nPos>dt.Rows.Count)
+					nPos=dt.Rows.Count;
+				rowNum=nPos-1;	
 				fill(rowNum);
 			}
 		}
