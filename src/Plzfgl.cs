@@ -606,11 +606,11 @@ namespace netbank
 				}
 				// Rounds the file count up. With 250 rows and 100 per file, 250/100 gives 2, but
 				// 2.5 > 2, so 3 files are written.
-				int headnum = dt.Rows.Count/(int)numManyFile.Value;
-				float headN =dt.Rows.Count/(float)numManyFile.Value;
-				if(headN>headnum)
+				int fileCount = dt.Rows.Count/(int)numManyFile.Value;
+				float exactCount =dt.Rows.Count/(float)numManyFile.Value;
+				if(exactCount>fileCount)
 				{
-					headnum++;
+					fileCount++;
 				}
 				saveFileDialog1.Filter = "文本文件(*.txt)|*.txt";
 				// The extension is appended by hand below, so the chosen name is a base name. Base
@@ -620,7 +620,7 @@ namespace netbank
 				if(saveFileDialog1.ShowDialog()==DialogResult.OK)
 				{
 					string filename =saveFileDialog1.FileName;
-					for(int i=1;i<headnum+1;i++)
+					for(int i=1;i<fileCount+1;i++)
 					{
 						// Setting FileName here only builds the path. The dialog is not shown
 						// again, so no overwrite question is asked for these part files.
