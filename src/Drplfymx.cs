@@ -352,8 +352,7 @@ namespace netbank
 				MessageBox.Show("汇入地点应不超过30个字节","提示");
 				return false;
 			}
-			decimal ff=System.Convert.ToDecimal(dr[6]);
-			string st=ff.ToString(".00");
+			System.Convert.ToDecimal(dr[6]).ToString(".00");
 			if(getStrLength(dr[6].ToString())>15)
 			{
 				MessageBox.Show("金额应不超过15个字节","提示");

@@ -517,7 +517,6 @@ namespace netbank
 			if(r==DialogResult.Yes)
 			{
 				int iRow=this.dataGrid1.CurrentRowIndex;
-				DataRow dr=ds.Tables[0].Rows[iRow];
 				// Rows are matched by title, not by id, so every batch sharing this title loses
 				// its payments and its summary row in both tables.
 				string sqlString="delete from Payment2 where 指令标题='"+SqlText(this.dataGrid1[iRow,1].ToString())+"'";
@@ -548,22 +547,22 @@ namespace netbank
 			{
 				// Row count for the single-file range, ends inclusive: start 1, end 100 gives TOP
 				// 100; start 0 is taken as the first row, so 0..100 gives TOP 100, not 101.
-				decimal decStart=this.numEnd.Value-this.numStart.Value+1;//开始-结束序号查询行数设置,开始设置为0是首行标才能有正确结果
+				decimal decCount=this.numEnd.Value-this.numStart.Value+1;//开始-结束序号查询行数设置,开始设置为0是首行标才能有正确结果
 				if(this.numStart.Value==0)
 				{
-					decStart=this.numEnd.Value-this.numStart.Value;
+					decCount=this.numEnd.Value-this.numStart.Value;
 				}
 				// Rows to skip before the range: start 1 skips 0 and start 11 skips 10. A value of
 				// zero or less drops the NOT IN subquery below, since TOP 0 would skip nothing
 				// anyway.
-				decimal decEnd=this.numStart.Value-1;//开始-结束序号查询行数设置
+				decimal decSkip=this.numStart.Value-1;//开始-结束序号查询行数设置
 				if (ds.Tables[0].Rows.Count == 0)//无记录
 				{
 					MessageBox.Show("无记录可导出！","提示");
 					return;
 				}
 
-				if (decStart <= 0)
+				if (decCount <= 0)
 				{
 					MessageBox.Show("开始序号不可大于结束序号！","提示");
 					return;
@@ -574,12 +573,12 @@ namespace netbank
 				if (this.saveFileDialog1.ShowDialog()==DialogResult.OK)
 				{				
 					string fileName=this.saveFileDialog1.FileName;
-					// Paging skips the first decEnd rows of this title in 顺序号 order with NOT IN
-					// and takes the next decStart in the same order.
-					string strSql="select TOP "+decStart+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"'"+" and NOT   编号   IN   (SELECT   TOP  "+decEnd+"   编号   FROM   payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"' order by 顺序号) order by 顺序号";
-					if (decEnd <= 0)
+					// Paging skips the first decSkip rows of this title in 顺序号 order with NOT IN
+					// and takes the next decCount in the same order.
+					string strSql="select TOP "+decCount+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"'"+" and NOT   编号   IN   (SELECT   TOP  "+decSkip+"   编号   FROM   payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"' order by 顺序号) order by 顺序号";
+					if (decSkip <= 0)
 					{
-						strSql="select TOP "+decStart+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"' order by 顺序号";
+						strSql="select TOP "+decCount+@" 兴业账号,收款账号,收款单位,收款银行,汇入地点,金额,用途,备注,大额实时,电子信箱,顺序号 from payment2 where 指令标题='"+SqlText(this.dataGrid1[xRow,1].ToString())+"' order by 顺序号";
 					}
 					string fkzh =this.dataGrid1[xRow,2].ToString();
 					this.WriteTxt(fileName,strSql,fkzh);
@@ -608,17 +607,17 @@ namespace netbank
 				}
 				// Ceiling of rows / per-file size: 250 rows at 100 per file gives 2 full files,
 				// and the float quotient 2.5 exceeds 2, so a third file takes the last 50.
-				int xCount =dt.Rows.Count/(int)this.numManyFile.Value;
-				float yCount =dt.Rows.Count/(float)this.numManyFile.Value;
-				if(yCount>xCount)
-					xCount++;
+				int fileCount =dt.Rows.Count/(int)this.numManyFile.Value;
+				float exactCount =dt.Rows.Count/(float)this.numManyFile.Value;
+				if(exactCount>fileCount)
+					fileCount++;
 				this.saveFileDialog1.Filter="文本文件(*.txt)|*.txt";
 				this.saveFileDialog1.AddExtension=false;
 				this.saveFileDialog1.FileName=this.dataGrid1[xRow,1].ToString();
 				if (this.saveFileDialog1.ShowDialog()==DialogResult.OK)
 				{				
 					string fileName=this.saveFileDialog1.FileName;
-					for(int i=1;i<xCount+1;i++)
+					for(int i=1;i<fileCount+1;i++)
 					{
 						// Each part is named by appending its number and ".txt" to the chosen
 						// name, so "abc" gives "abc1.txt", "abc2.txt" and so on. AddExtension is

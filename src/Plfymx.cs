@@ -1108,12 +1108,12 @@ namespace netbank
 		/// </summary>
 		private bool DbCr()
 		{
-			int flag=CurrentSxh();
+			int curSxh=CurrentSxh();
 
 			int maxnum=getMaxSxh();
 			// Rows are shifted from the top down, so each update moves a row into a number that is
 			// already free, and a number is never held by two rows of the list at once.
-			for(int i=maxnum;i>=flag;i--)
+			for(int i=maxnum;i>=curSxh;i--)
 			{
 				string strSql="update Payment2 set 顺序号="+(i+1).ToString()+" where "+
 					" 指令标题='"+sqlStr(strZlbt)+"' and 顺序号="+i.ToString();
@@ -1484,8 +1484,8 @@ namespace netbank
 				;
 			else if(e.KeyChar.ToString()==".")
 			{
-				int flag=this.txtJe.Text.Length;
-				for(int i=0;i<flag;i++)
+				int length=this.txtJe.Text.Length;
+				for(int i=0;i<length;i++)
 				{
 					string str=this.txtJe.Text.Substring(i,1);
 					if(str==".")
@@ -1629,7 +1629,7 @@ namespace netbank
 				}
 			// 13 is the Enter key. The first row with a matching 自定编号 fills the payee fields, and
 			// then the method returns.
-			if(e.KeyValue==13)
+			if(e.KeyCode==Keys.Enter)
 			{
 				string strsql="select 收款账号,收款银行,收款单位,汇入地点,兴业账号,电子"+
 					"信箱 from Company2 where 自定编号='"+sqlStr(txtZdbh.Text.Trim())+"'";

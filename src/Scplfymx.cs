@@ -721,8 +721,8 @@ namespace netbank
 				MessageBox.Show("无记录可删删除！");
 				return;
 			}
-			DialogResult dError=MessageBox.Show("确定要删除该条记录吗？","提示",MessageBoxButtons.YesNo,MessageBoxIcon.Warning);
-			if(dError==DialogResult.Yes)
+			DialogResult result=MessageBox.Show("确定要删除该条记录吗？","提示",MessageBoxButtons.YesNo,MessageBoxIcon.Warning);
+			if(result==DialogResult.Yes)
 			{
 				string strSqlDel="delete from Payment2 where 编号="+dt.Rows[rowNum][0].ToString();
 				AccessDbHelper.ExecuteNonQuery(strSqlDel);
@@ -1013,7 +1013,7 @@ namespace netbank
 		{
 			// 13 is the Enter key. The typed position is 1-based and clamped to 1 through Count;
 			// for example, 0 becomes 1 and 99 with 5 lines becomes 5.
-			if(e.KeyValue==13)
+			if(e.KeyCode==Keys.Enter)
 			{
 				try
 				{

@@ -746,8 +746,7 @@ namespace netbank
 		// 计算文本长度
 		private int getStrLength(string str)
 		{
-			Encoding defaultEncoding = Encoding.Default;
-			return defaultEncoding.GetByteCount(str);
+			return Encoding.Default.GetByteCount(str);
 		}
 		//点击确定按钮把记录保存到数据库里
 		//如果自定编号和收款账号重复，将返回；
@@ -1054,7 +1053,7 @@ namespace netbank
 		//确定
 		private void txtPos_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue==13)
+			if(e.KeyCode==Keys.Enter)
 			{
 				// KeyPress lets only digits and control keys through; an empty box or a number too
 				// large for int is ignored.
