@@ -200,7 +200,7 @@ namespace netbank.Plskgl
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "导入批量收款指令";
-			this.Load += new System.EventHandler(this.Drplzfmx_Load);
+			this.Load += new System.EventHandler(this.Drplskmx_Load);
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).EndInit();
 			this.groupBox1.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -208,7 +208,7 @@ namespace netbank.Plskgl
 		}
 		#endregion
 
-		private void Drplzfmx_Load(object sender, System.EventArgs e)
+		private void Drplskmx_Load(object sender, System.EventArgs e)
 		{
 			dataGrid1.DataSource = dt;
 			tableStyle();
@@ -347,8 +347,7 @@ namespace netbank.Plskgl
 				MessageBox.Show("付款银行应不超过50个字节","提示");
 				return false;
 			}
-			decimal test= Convert.ToDecimal(dr["金额"]);
-			string strDe= test.ToString(".00");
+			Convert.ToDecimal(dr["金额"]).ToString(".00");
 			if(getStrLength(dr["金额"].ToString())>15)
 			{
 				MessageBox.Show("金额应不超过15个字节","提示");
@@ -412,13 +411,13 @@ namespace netbank.Plskgl
 			dbcom.Parameters["@fkyhhh"].Value= dr["银行行号"];
 			try
 			{
-				decimal strTest= Convert.ToDecimal(dr["金额"]);
-				string strTest2 = strTest.ToString();
-				int index = strTest2.LastIndexOf(".");
+				decimal je= Convert.ToDecimal(dr["金额"]);
+				string strJe = je.ToString();
+				int index = strJe.LastIndexOf(".");
 				// Rejects amounts with more than two decimal places. For example, 12.345 gives
 				// index 2, and 2+3 < 6, so it is rejected. The decimal keeps its scale from the
 				// source, so 12.300 is rejected as well.
-				if(index+3 < strTest2.Length &&index != -1)
+				if(index+3 < strJe.Length &&index != -1)
 				{
 					MessageBox.Show("金额格式不对！","错误");
 					return false;
@@ -427,7 +426,7 @@ namespace netbank.Plskgl
 				{
 					// Always stored as text with two decimals, for example 12.5 becomes "12.50".
 					// With no leading digit in the format, 0.5 becomes ".50".
-					dbcom.Parameters["@je"].Value = strTest.ToString(".00");
+					dbcom.Parameters["@je"].Value = je.ToString(".00");
 				}
 			}
 			catch

@@ -402,7 +402,7 @@ namespace netbank.Plskgl
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "批量收款管理";
-			this.Load += new System.EventHandler(this.Plzfgl_Load);
+			this.Load += new System.EventHandler(this.Plskgl_Load);
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).EndInit();
 			this.groupBox1.ResumeLayout(false);
 			this.groupBox2.ResumeLayout(false);
@@ -415,7 +415,7 @@ namespace netbank.Plskgl
 		}
 		#endregion
 	
-		private void Plzfgl_Load(object sender, System.EventArgs e)
+		private void Plskgl_Load(object sender, System.EventArgs e)
 		{
 			// Order matters: tableStyle needs the table name and the appended ID column that
 			// SelectData creates, and ShowTotal reads the loaded rows.
@@ -480,9 +480,9 @@ namespace netbank.Plskgl
 				conlum.NullText="";			
 			}
 			
-			DataGridTextBoxColumn  naleColumn1=(DataGridTextBoxColumn)dataGrid1.TableStyles[0].GridColumnStyles[2];
+			DataGridTextBoxColumn  jeColumn=(DataGridTextBoxColumn)dataGrid1.TableStyles[0].GridColumnStyles[2];
 			// Column 2 is 总金额; "c" shows it in the current culture's currency format.
-			naleColumn1.Format="c";
+			jeColumn.Format="c";
 			
 		}
 
@@ -550,7 +550,6 @@ namespace netbank.Plskgl
 			if(dr==DialogResult.Yes) 
 			{				
 				int curRowIndex=dataGrid1.CurrentRowIndex;
-				DataRow dtRow=ds.Tables[0].Rows[curRowIndex];
 				
 				// Detail rows are matched by title, not by 编号, so every order with the same title
 				// loses its details.
@@ -588,7 +587,7 @@ namespace netbank.Plskgl
 				decimal num=numEnd.Value-numStart.Value+1;
 				// With start 0, the count is end - start, the same as start 1, so 0 and 1 both
 				// export the first end rows.
-				if(numStart.Value==(decimal)0)
+				if(numStart.Value==0)
 				{
 					num=numEnd.Value-numStart.Value;
 				}
@@ -677,7 +676,7 @@ namespace netbank.Plskgl
 						string  fileName1=saveFileDialog1.FileName;
 
 						// Rows to skip before file j: at 100 per file, file 3 skips 200.
-						num=(decimal)numManyFile.Value*(j-1);
+						num=numManyFile.Value*(j-1);
 						if(j==1)
 						{
 							strSql="select TOP "+numManyFile.Value+" 顺序号 as 序号,合同编号 as 付款人合同号,付款账号 as 付款人账号,付款单位 as 付款人名称,托收邮路 as 收缴方式,付款银行 as 付款银行名称,付款银行行号,金额,用途,业务代码 as 业务种类代码,业务代码1 as 业务种类代码1,备注 from payment3 where 指令标题='"+title+"'";
@@ -719,7 +718,6 @@ namespace netbank.Plskgl
 			// false truncates an existing file; Encoding.Default writes in the system ANSI code
 			// page.
 			StreamWriter sw=new  StreamWriter(fileName,false,Encoding.Default,512);
-			int curRowIndex=dataGrid1.CurrentRowIndex;
 		
 			int count=dt.Rows.Count;
 			int countInt=dt.Columns.Count;

@@ -658,7 +658,7 @@ namespace netbank.Plskgl
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "生成批量支付指令";
-            this.Load += new System.EventHandler(this.Plzfmx_Load);
+            this.Load += new System.EventHandler(this.Plskmx_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).EndInit();
             this.panel1.ResumeLayout(false);
             this.groupBox1.ResumeLayout(false);
@@ -669,7 +669,7 @@ namespace netbank.Plskgl
         #endregion
 
       
-		private void Plzfmx_Load(object sender, System.EventArgs e)
+		private void Plskmx_Load(object sender, System.EventArgs e)
 		{
 			SelectData();
 			tableStyle();	
@@ -808,8 +808,8 @@ namespace netbank.Plskgl
 			}
 
             //设置显示时，金额的格式要求是　c
-            DataGridTextBoxColumn txtJe = (DataGridTextBoxColumn)dataGrid1.TableStyles[0].GridColumnStyles[9];
-            txtJe.Format = "c";
+            DataGridTextBoxColumn jeColumn = (DataGridTextBoxColumn)dataGrid1.TableStyles[0].GridColumnStyles[9];
+            jeColumn.Format = "c";
 		}
 
 		//绑定下拉列表
@@ -1221,8 +1221,7 @@ namespace netbank.Plskgl
 		{
 			int row=dataGrid1.CurrentRowIndex;
 			int Cols=ds.Tables[0].Columns.Count;
-			string b=dataGrid1[row,Cols-2].ToString();
-			return b;
+			return dataGrid1[row,Cols-2].ToString();
 		}
 		//获得顺序号
 		private string getSxh()
@@ -1684,7 +1683,7 @@ namespace netbank.Plskgl
             if (txtZdbh.Text.Trim() == "")
                 return;
             // 13 is the Enter key. Only the first Company3 row with this 自定编号 is used.
-            if (e.KeyValue == 13)
+            if (e.KeyCode == Keys.Enter)
             {
                 string strsql = "select 付款账号,付款银行,付款单位,汇出地点,兴业账号,电子信箱 from Company3 where 自定编号=@zdbh";
                 OleDbDataReader dr = ExecuteReader(strsql, txtZdbh.Text.Trim());

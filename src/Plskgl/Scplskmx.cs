@@ -481,7 +481,7 @@ namespace netbank.Plskgl
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "生成批量收款指令";
 			this.TopMost = true;
-			this.Load += new System.EventHandler(this.Scplzfmx_Load);
+			this.Load += new System.EventHandler(this.Scplskmx_Load);
 			this.panel1.ResumeLayout(false);
 			this.panel2.ResumeLayout(false);
 			this.panel3.ResumeLayout(false);
@@ -514,7 +514,7 @@ namespace netbank.Plskgl
 		{
 		}
 
-		private void Scplzfmx_Load(object sender, System.EventArgs e)
+		private void Scplskmx_Load(object sender, System.EventArgs e)
 		{
 			labTitle.Text  = strZlbt + "指令";
 			// RefreshDataSet rebinds dg and resets its current row, so rowNum is read before it
@@ -1022,7 +1022,7 @@ namespace netbank.Plskgl
 		{
 			// Key value 13 is Enter. The typed 1-based position is clamped to the range 1 to the
 			// row count. For example, with 7 rows, typing 10 shows row 7, which is index 6.
-			if(e.KeyValue == 13)
+			if(e.KeyCode == Keys.Enter)
 			{
 				try
 				{

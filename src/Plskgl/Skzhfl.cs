@@ -156,7 +156,7 @@ namespace netbank.Plskgl
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "收款账号分类";
-			this.Load += new System.EventHandler(this.Zfzhfl_Load);
+			this.Load += new System.EventHandler(this.Skzhfl_Load);
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).EndInit();
 			this.groupBox1.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -164,7 +164,7 @@ namespace netbank.Plskgl
 		}
 		#endregion
 
-		private void Zfzhfl_Load(object sender, System.EventArgs e)
+		private void Skzhfl_Load(object sender, System.EventArgs e)
 		{
 			// Kept in the field because saving passes the same query to UpdateDataSet.
 			strSql="select type_id,type as 账号分类 from CompanyType3";
@@ -205,8 +205,7 @@ namespace netbank.Plskgl
 
 		private void txt_Trim(object sender, System.EventArgs e)
 		{
-			string tempStr=this.dgtbc1.TextBox.Text.Trim();
-			this.dgtbc1.TextBox.Text=tempStr;
+			this.dgtbc1.TextBox.Text=this.dgtbc1.TextBox.Text.Trim();
 		}
 
 		private void EditModel(bool bl)

@@ -502,7 +502,7 @@ namespace netbank.Plskgl
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "常用往来支付账户";
-			this.Load += new System.EventHandler(this.Wlzhgl_Load);
+			this.Load += new System.EventHandler(this.Wlzhgl3_Load);
 			this.groupBox2.ResumeLayout(false);
 			this.groupBox3.ResumeLayout(false);
 			this.groupBox1.ResumeLayout(false);
@@ -512,7 +512,7 @@ namespace netbank.Plskgl
 		#endregion
 
 		#region 载入窗体
-		private void Wlzhgl_Load(object sender, System.EventArgs e)
+		private void Wlzhgl3_Load(object sender, System.EventArgs e)
 		{
 			BindComboBox();
 			dt=ds.Tables[0];
@@ -970,8 +970,8 @@ namespace netbank.Plskgl
 		private bool DbHelper(string strSql)
 		{
 			string strConn=AccessDbHelper.strConn;
-			OleDbConnection myConnetion=new OleDbConnection(strConn);
-			OleDbCommand odc=new OleDbCommand(strSql,myConnetion);
+			OleDbConnection myConnection=new OleDbConnection(strConn);
+			OleDbCommand odc=new OleDbCommand(strSql,myConnection);
 
 			// OleDb binds parameters by position, not by name, so the Add order here must match
 			// the placeholder order in both the insert and the update text; the names are only
@@ -1000,7 +1000,7 @@ namespace netbank.Plskgl
 			odc.Parameters["@zdbh"].Value=txtZdbh.Text.Trim();
 			try
 			{
-				myConnetion.Open();
+				myConnection.Open();
 				odc.ExecuteNonQuery();
 				return true;
 			}
@@ -1011,7 +1011,7 @@ namespace netbank.Plskgl
 			}
 			finally
 			{
-				myConnetion.Close();
+				myConnection.Close();
 			}
 		}
 		#endregion
@@ -1055,7 +1055,7 @@ namespace netbank.Plskgl
 			// 13 is the Enter key. Text that does not parse leaves the position unchanged;
 			// otherwise the value is clamped to 1..row count, so typing 0 goes to the first record
 			// and 999 with 12 rows goes to the twelfth.
-			if(e.KeyValue==13)
+			if(e.KeyCode==Keys.Enter)
 			{
 				int nPos;
 				//获取文本框中的内容,存储于nPos中
