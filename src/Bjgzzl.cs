@@ -347,7 +347,7 @@ namespace netbank
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "生成工资指令";
-			this.Load += new System.EventHandler(this.Scgzzl_Load);
+			this.Load += new System.EventHandler(this.Bjgzzl_Load);
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).EndInit();
 			this.groupBox1.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -355,7 +355,7 @@ namespace netbank
 		}
 		#endregion
 		//加载窗体时
-		private void Scgzzl_Load(object sender, System.EventArgs e)
+		private void Bjgzzl_Load(object sender, System.EventArgs e)
 		{
 			SelectData();		
 			tableStyle();
@@ -853,9 +853,9 @@ namespace netbank
 	
 		private void btXz_Click(object sender, System.EventArgs e)
 		{
-			Cygzzhxz frm3_5=new Cygzzhxz(this);
+			Cygzzhxz frm=new Cygzzhxz(this);
 			txtYgbh.Focus();
-			frm3_5.ShowDialog();
+			frm.ShowDialog();
 			
 		}
 		private void dataGrid1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)

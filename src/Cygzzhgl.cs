@@ -203,8 +203,7 @@ namespace netbank
         //去掉前后空格
         private void txt_Trim(object obj, System.EventArgs ex)
         {
-            string strFY = dgtbc1.TextBox.Text.Trim();
-            dgtbc1.TextBox.Text = strFY;
+            dgtbc1.TextBox.Text = dgtbc1.TextBox.Text.Trim();
         }
         //修改界面状态
         private void EditModel(bool bl)

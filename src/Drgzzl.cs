@@ -277,11 +277,11 @@ namespace netbank
 				new OleDbParameter("@zlbt",zlbt),new OleDbParameter("@fkzh",comboBox1.Text.Trim()))==-1)
 				return;
 			Fkzhgl.Add_fkzh(comboBox1.Text);
-			bool b=true;
-			for(int i=0;i<rows.Count && b;i++)
+			bool ok=true;
+			for(int i=0;i<rows.Count && ok;i++)
 			{
-				b=DbHelper(zlbt,(string[])rows[i],i+1);
-				if(!b)
+				ok=DbHelper(zlbt,(string[])rows[i],i+1);
+				if(!ok)
 				{
 					MessageBox.Show("在导入第"+(i+1)+"条时出现异常，导入终止！","提示");
 					//撤销本次导入，该标题可重新导入
@@ -289,7 +289,7 @@ namespace netbank
 					AccessDbHelper.ExecuteNonQuery("delete from Salarys where 指令标题=?",new OleDbParameter("@zlbt",zlbt));
 				}
 			}
-			if(b)
+			if(ok)
 			{
 				MessageBox.Show("导入成功!","成功");
 			}

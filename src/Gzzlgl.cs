@@ -791,17 +791,17 @@ namespace netbank
 				// Converts the inclusive range to a count and a number of rows to skip. Start 5,
 				// end 10 gives TOP 6 skipping 4. The default 1 to 101 gives 101 rows with no skip.
 				// Start 0 counts end-0 rows.
-				decimal intNum=numEnd.Value-numStart.Value+1;
+				decimal decCount=numEnd.Value-numStart.Value+1;
 				if(numStart.Value==0)
-					intNum=numEnd.Value-numStart.Value;
-				decimal deistart=numStart.Value-1;
+					decCount=numEnd.Value-numStart.Value;
+				decimal decSkip=numStart.Value-1;
 			
 				if (ds.Tables[0].Rows.Count ==0)
 				{
 					MessageBox.Show("无记录可导出！","提示");
 					return ;
 				}
-				if(intNum<=0)
+				if(decCount<=0)
 				{
 					MessageBox.Show("开始序号不可大于结束序号！","提示");
 					return;
@@ -815,11 +815,11 @@ namespace netbank
 				if(saveFileDialog1.ShowDialog()==DialogResult.OK)
 				{
 					string strFileName=saveFileDialog1.FileName;
-                    string  strSql1="select TOP "+intNum + " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"'"+
-						                          " and NOT   编号   IN   (SELECT   TOP  " + deistart +"   编号   FROM   Salary where 指令标题='"+Quote(this.dataGrid1[i,1].ToString())+"' order by 顺序号) order by 顺序号"; 
+                    string  strSql1="select TOP "+decCount + " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"'"+
+						                          " and NOT   编号   IN   (SELECT   TOP  " + decSkip +"   编号   FROM   Salary where 指令标题='"+Quote(this.dataGrid1[i,1].ToString())+"' order by 顺序号) order by 顺序号"; 
 					// With nothing to skip, the NOT IN subquery is left out.
-					if(deistart<=0)
-						strSql1="select TOP "+intNum+ " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"' order by 顺序号";
+					if(decSkip<=0)
+						strSql1="select TOP "+decCount+ " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"' order by 顺序号";
 					WriteTxt(strFileName,strSql1);
 					MessageBox.Show(" 单文件导出成功！","提示");
 				}
@@ -850,7 +850,7 @@ namespace netbank
 				// Ceiling division: 250 rows at 100 per file gives 2, then 2.5 > 2 raises it to 3
 				// files.
 				int iManyCount =myTable.Rows.Count/(int)numManyFile.Value ;
-				float f=myTable.Rows.Count/((float)(float)numManyFile.Value) ;
+				float f=myTable.Rows.Count/((float)numManyFile.Value) ;
 				if(f>iManyCount)
 				{
 					iManyCount=iManyCount +1;
@@ -877,7 +877,7 @@ namespace netbank
 						string strNameTemp=saveFileDialog1.FileName;
 						// Rows already written by earlier files. For file 3 at 100 per file, the
 						// first 200 rows in 顺序号 order are skipped.
-						decimal allAddCount=((decimal)numManyFile.Value *(decimal)(j-1));
+						decimal allAddCount=(numManyFile.Value *(j-1));
 						if(j==1)
 						{
 							strsql="select TOP "+numManyFile.Value + " 员工编号,姓名,卡号,金额,顺序号 from Salary where 指令标题='"+Quote(this.dataGrid1[this.dataGrid1.CurrentRowIndex,1].ToString())+"' order by 顺序号";
