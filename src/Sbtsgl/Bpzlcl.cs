@@ -291,7 +291,7 @@ namespace netbank.Sbtsgl
 			foreach (string[] zd in rows)
 			{
 				DataRow dr = dt.NewRow();
-				for (int i = 0; i < 9; i++)
+				for (int i = 0; i < dt.Columns.Count; i++)
 				{
 					dr[i] = zd[i].Trim();
 				}

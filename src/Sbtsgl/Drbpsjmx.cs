@@ -399,8 +399,7 @@ namespace netbank.Sbtsgl
 		/// </summary>
 		private int getStrLength(string str)
 		{
-			System.Text.Encoding ec=System.Text.Encoding.Default;
-			return ec.GetByteCount(str);
+			return System.Text.Encoding.Default.GetByteCount(str);
 		}
 
 		private bool checkLength(DataRow dr)

@@ -286,8 +286,8 @@ namespace netbank.Sbtsgl
 			{
 				// This local table hides the field dt; it is the five-column view built from the
 				// parsed rows.
-				DataTable dt=newDataTable();
-				Dwjedrmx dwjmx=new Dwjedrmx(dt,opener);
+				DataTable dtb=newDataTable();
+				Dwjedrmx dwjmx=new Dwjedrmx(dtb,opener);
 				// The form is hidden while the detail dialog is modal, then closed whether or not
 				// the import succeeded.
 				this.Visible=false;
@@ -350,13 +350,12 @@ namespace netbank.Sbtsgl
 			dt.Rows.Clear();
 			// k is 1-based, so k=3 starts at list index 2 and skips two lines. Blank lines are
 			// skipped and do not count.
-			for(int i=0+(k-1);i<t;i++)
+			for(int i=k-1;i<t;i++)
 			{
 				arr[i]=(string)list[i];
 				if(arr[i].Length==0)
 					continue;
-				string ss=arr[i].ToString();
-				string[] zd=strSplit(ss);
+				string[] zd=strSplit(arr[i]);
 				if(zd.Length<9)
 				{
 					MessageBox.Show("第"+(i+1).ToString()+"行数据格式不对，请检查字段分隔符！","提示");
@@ -365,12 +364,12 @@ namespace netbank.Sbtsgl
 				string[] row=new string[4];
 				// Only rows whose eighth field is 银行托收 or 1 are kept. Fields 0, 1, 2 and 8 are
 				// copied; a line with fewer than nine fields has stopped the read above.
-				if(zd.GetValue(7).ToString().Trim().Equals("银行托收")||zd.GetValue(7).ToString().Trim().Equals("1"))
+				if(zd[7].Trim().Equals("银行托收")||zd[7].Trim().Equals("1"))
 				{
-					row[0]=zd.GetValue(0).ToString();
-					row[1]=zd.GetValue(1).ToString();
-					row[2]=zd.GetValue(2).ToString();
-					row[3]=zd.GetValue(8).ToString();
+					row[0]=zd[0];
+					row[1]=zd[1];
+					row[2]=zd[2];
+					row[3]=zd[8];
 					try
 					{
 						dt.Rows.Add(row);
