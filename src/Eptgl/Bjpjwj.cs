@@ -323,7 +323,7 @@ namespace netbank.Eptgl
 			tableStyle.AllowSorting=false; 
 			dataGrid1.TableStyles.Add(tableStyle);
 			
-			// Column indexes follow the column order of VEBillInfoHz: 1 file name, 2 year, 3 bill
+			// Column indexes follow the column order of VEBillInfoHz: 1 file name, 2 trust mode, 3 bill
 			// kind, 5 amount, 6 account. Reordering the view breaks the widths here and every
 			// dataGrid1[Index,n] lookup in this form.
 			DataGridColumnStyle cs = dataGrid1.TableStyles[0].GridColumnStyles[1];  
@@ -353,10 +353,10 @@ namespace netbank.Eptgl
 		{
 			int Index = dataGrid1.CurrentRowIndex;
 			string fileName = dataGrid1[Index,1].ToString();
-			string yearh= dataGrid1[Index,2].ToString();
+			string trustMode= dataGrid1[Index,2].ToString();
 			string billKind = dataGrid1[Index,3].ToString();
 			string accNum = dataGrid1[Index,6].ToString();
-			Lrpjwjxx lrpjwjxx = new Lrpjwjxx(fileName,yearh,billKind,accNum,this);
+			Lrpjwjxx lrpjwjxx = new Lrpjwjxx(fileName,trustMode,billKind,accNum,this);
 			lrpjwjxx.ShowDialog();
 		}
 
@@ -378,13 +378,12 @@ namespace netbank.Eptgl
 			{
 				DataSet ds = AccessDbHelper.ExecuteDataSet(sql);
 				DataTable dataTable = ds.Tables[0];
-				int year = dataGrid1.CurrentRowIndex;
 				// The file is overwritten, not appended, and uses the system default ANSI code
 				// page.
 				bankWriter= new StreamWriter(fileName,false,System.Text.Encoding.Default,512);
 				int rows = dataTable.Rows.Count;
 				int cols = dataTable.Columns.Count;
-				string column = null;
+				string line = null;
 				for(int i=0; i<rows; i++)
 				{
 					for(int j=0; j<cols; j++)
@@ -393,22 +392,22 @@ namespace netbank.Eptgl
 						// with "|", giving e.g. ID|0|2019-03-05|...
 						if(j==0)
 						{
-							column=dataTable.Rows[i][0].ToString();
+							line=dataTable.Rows[i][0].ToString();
 						}
 						else if(dataTable.Rows[i][j].ToString().Trim().Equals(YH) || dataTable.Rows[i][j].ToString().Trim().Equals(SH))
 						{
-							column = column + "|" + NameToValue(dataTable.Rows[i][j].ToString().Trim());
+							line = line + "|" + NameToValue(dataTable.Rows[i][j].ToString().Trim());
 						}
 						else if(dataTable.Rows[i][j].GetType().ToString().Equals("System.DateTime"))
 						{
-							column = column + "|" + System.DateTime.Parse(dataTable.Rows[i][j].ToString()).ToString("yyyy-MM-dd");
+							line = line + "|" + System.DateTime.Parse(dataTable.Rows[i][j].ToString()).ToString("yyyy-MM-dd");
 						}
 						else
 						{
-							column = column + "|" + dataTable.Rows[i][j].ToString();
+							line = line + "|" + dataTable.Rows[i][j].ToString();
 						}
 					}
-					bankWriter.WriteLine(column);
+					bankWriter.WriteLine(line);
 				}
 				bankWriter.Flush();
 				bankWriter.Close();

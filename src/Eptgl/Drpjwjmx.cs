@@ -334,7 +334,7 @@ namespace netbank.Eptgl
 		//gb_Eptgl_Drpj_K_ExistWJBT
 		private bool ExistWJBT()
 		{
-            string strSql = "select FILE_NAME from EBillImport where FILE_NAME = '" + SqlText(wjbt.Text.ToString().Trim()) + "'order by INDEX_NUM";
+            string strSql = "select FILE_NAME from EBillImport where FILE_NAME = '" + SqlText(wjbt.Text.Trim()) + "'order by INDEX_NUM";
 			OleDbDataReader myOleDbDataReader = AccessDbHelper.ExecuteReader(strSql);
 			try
 			{
@@ -348,7 +348,7 @@ namespace netbank.Eptgl
 			catch (Exception ex)
 			{
 				// A read error is treated as "title not found", so the import continues.
-				Console.WriteLine(ex.Message.ToString());
+				Console.WriteLine(ex.Message);
 				return false;
 			}
 			finally

@@ -73,13 +73,13 @@ namespace netbank.Eptgl
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		public Lrpjwjxx(string fileName, string yearh, string billKind, string accNum, Bjpjwj hand)
+		public Lrpjwjxx(string fileName, string trustMode, string billKind, string accNum, Bjpjwj hand)
 		{
 			//
 			// Windows 窗体设计器支持所必需的
 			//
 			this.fileName = fileName;
-			this.trustMode = yearh;
+			this.trustMode = trustMode;
 			this.billKind = billKind;
 			this.accNum = accNum;
 			this.hand = hand;
